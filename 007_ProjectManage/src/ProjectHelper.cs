@@ -1,0 +1,447 @@
+using System;
+using System.Windows.Forms;
+using System.Xml.Serialization;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
+using System.Collections;
+using System.IO;
+using System.Text;
+using Common;
+using System.Collections.Generic;
+namespace ProjectManage
+{
+    public class ProjectHelper
+    {
+        #region ===============属性=======================
+        private static ProjectHelper instance;
+        public static ProjectHelper Instance
+        {
+            get
+            {
+                if (instance == null)
+                    instance = new ProjectHelper();
+                return instance;
+            }
+            set { instance = value; }
+        }
+               
+        private List<HistoryRecord> _CurrentHisRecord;
+        private readonly string CONFIG_CURRENTPROJECT = Application.StartupPath + "\\recently.xml";
+        private ProjectHelper() { }
+        private string projectFileName = string.Empty;
+        public string ProjectFileName
+        {
+            get { return projectFileName; }
+            set { projectFileName = value; }
+        }
+
+        private bool needSave = false;
+        public bool NeedSave
+        {
+            get { return needSave; }
+            set { needSave = value; }
+        }
+
+        public List<HistoryRecord> CurrentHisRecord
+        {
+            get { return _CurrentHisRecord; }
+            set { _CurrentHisRecord = value; }
+        }
+               
+
+        public static bool HasSaved=true ;
+        #endregion
+        /// <summary>
+        /// 总的初始化类
+        /// </summary>
+        public void Init()
+        {
+            _CurrentHisRecord = LastProjectLoad();
+            this.systemTemDataBase = this.FindTempDBbyName("S_系统模板");
+        }
+        #region 整个项目打开关闭
+        /// <summary>
+        /// 读取项目的配置文件信息
+        /// </summary>
+        /// <returns>项目信息</returns>
+        public Project OpenProject(string path)
+        {
+            Project pm = XmlHelp.ReadProject(path);
+            RecordProject(pm);
+            return pm;
+        }
+
+        /// <summary>
+        /// 保存Project文件（配置文件）
+        /// </summary>
+        /// <param name="pro">项目</param>
+        /// <param name="path">保存的路径</param>
+        public void SaveProject(Project pro,string path)
+        {
+            XmlHelp.SaveProjectFile(pro);
+            RecordProject(pro);
+        }
+        public void SaveFile<T>(T t, string path)
+        {
+            XmlHelp.SaveFile<T>(t, path);
+        }
+        /// <summary>
+        /// 保存项目
+        /// </summary>
+        /// <param name="pro"></param>
+        public void SaveProject(Project pro)
+        {
+            XmlHelp.SaveProjectFile(pro);
+            RecordProject(pro);
+        }
+        #endregion
+        #region 文件打开关闭
+        /// <summary>
+        /// 保存Colinfo文件
+        /// </summary>
+        /// <param name="colflex"></param>
+        /// <param name="pro"></param>
+        public void SaveGenFile(Common.ColumnFieldex colflex, Project pro)
+        {
+            string path = pro.ProjectSchemaPath + colflex.Name + ".set";
+            IFormatter formatter = new BinaryFormatter();
+            Stream stream = new FileStream(path, FileMode.OpenOrCreate);
+            formatter.Serialize(stream, colflex);
+            stream.Close();
+
+        }
+        /// <summary>
+        /// 保存Entity文件
+        /// </summary>
+        /// <param name="ed"></param>
+        /// <param name="pro"></param>
+        public void SaveEntityFile(Common.EntityDefinition ed, Project pro)
+        {
+            string path = pro.ProjectSchemaPath + ed.TableDefinition[0].Name + ".ed";
+            XmlHelp.SaveFile<Common.EntityDefinition>(ed, path);
+        }
+
+        /// <summary>
+        /// 用来判断是否存在实体定义文件（ed文件）
+        /// </summary>
+        /// <param name="ed">实体定义</param>
+        /// <param name="pro">项目</param>
+        /// <returns></returns>
+        public bool IsExistsEntityFile(Common.EntityDefinition ed, Project pro)
+        {
+            string path = pro.ProjectSchemaPath + ed.TableDefinition[0].Name + ".ed";
+            return File.Exists(path);
+        }
+        /// <summary>
+        /// 第一时间设置实体的中文名，如果能修改的话。
+        /// </summary>
+        /// <param name="ed">实体定义</param>
+        /// <param name="pro">项目</param>
+        public void FirstSettingEntity(Common.EntityDefinition ed, Project pro)
+        {
+            string path = pro.ProjectSchemaPath + ed.TableDefinition[0].Name + ".ed";
+            if (File.Exists(path))
+                   return ;
+            foreach (Fieldex field in ed.TableDefinition[0].Fields)
+            {
+                if (string.IsNullOrEmpty(field.Desc))
+                    field.Desc = field.Name;
+                if (field.IsIdentity)
+                    field.Display = "6";
+                else if (field.DataType.IndexOf("备注") > -1)
+                    field.Display = "7";
+                else
+                    field.Display = "0";
+                
+            }
+            SaveEntityFile(ed, pro);
+            
+        }
+        /// <summary>
+        /// 加载文件
+        /// </summary>
+        /// <param name="path">路径</param>
+        /// <returns></returns>
+        public T LoadFile<T>(string path)
+        {
+
+             T t=XmlHelp.LoadFile<T>(path);
+             return t;
+        }
+        /// <summary>
+        /// 加载GenFile文件
+        /// </summary>
+        /// <param name="path">GenFile文件</param>
+        /// <returns>GenFile文件保存的CoFex对象</returns>
+        public Common.ColumnFieldex LoadGenFile(string path)
+        {
+            IFormatter formatter = new BinaryFormatter();
+            Stream stream = new FileStream(path, FileMode.Open);
+            Common.ColumnFieldex obj = (Common.ColumnFieldex)formatter.Deserialize(stream) ;
+
+            stream.Close();
+            return obj;
+
+        }
+        #endregion
+        #region 适配器
+        public EntityDefinition BuildEntity(String tablename, TableType tableType)
+        {
+            return EntityCtl.BuildEntity(tablename, tableType);
+        }
+        public bool ConntectedTest()
+        {
+            return EntityCtl.CanConntected;
+        }
+        public ArrayList GetTables()
+        {
+            return EntityCtl.GetTables();
+        }
+        #endregion
+        #region 最近打开的10个记录
+        /// <summary>
+        /// 读取文件中最近的记录，去掉已不存在的项目
+        /// </summary>
+        /// <returns>最近打开的项目记录</returns>
+        private List<HistoryRecord> LastProjectLoad()
+        {
+            string path = CONFIG_CURRENTPROJECT;
+            if (!File.Exists(CONFIG_CURRENTPROJECT))
+            {
+                return new List<HistoryRecord>();
+            }
+
+            List<HistoryRecord> msg2 = XmlHelp.ReadRecordfromFile(CONFIG_CURRENTPROJECT);
+            List<HistoryRecord> msg = new List<HistoryRecord>();
+            foreach (HistoryRecord hr in msg2)
+            {
+                if (File.Exists(hr.ProjectPath))
+                    msg.Add(hr);
+            }
+            if (msg.Count != msg2.Count)
+            {
+                XmlHelp.WriteRecordfile(path, msg);
+            }
+            return msg;
+        }
+
+        /// <summary>
+        /// 打开或保存一个项目之后，将其记录插到最前面，再将最近10个项目的记录写回文件
+        /// </summary>
+        /// <param name="pro">完成初始化的项目</param>
+        private void RecordProject(HistoryRecord pro)
+        {
+            string path = CONFIG_CURRENTPROJECT;
+            List<HistoryRecord> lsrsd = LastProjectLoad();
+            //如果已经有重复的则删除
+            for (int i = (lsrsd.Count - 1); i >= 0; i--)
+            {
+                if (lsrsd[i].ProjectPath == pro.ProjectPath)
+                    lsrsd.RemoveAt(i);
+            }
+            //将数据插入在第一个
+            lsrsd.Insert(0, pro);
+
+            for (int i = lsrsd.Count - 1; i >= 10; i--)
+            {
+                lsrsd.RemoveAt(i);
+            }
+
+            XmlHelp.WriteRecordfile(path, lsrsd);
+        }
+
+        public void RecordProject(Project pro)
+        {
+            RecordProject(new HistoryRecord(pro));
+        }
+
+        #endregion
+        #region =========外部=========
+        public bool ExistBaseFiles(Project pro)
+        {
+            return Directory.Exists(pro.ProjectWebPath);
+        }
+        public void RunDBScript(Project projectModel, TempDataBase temm)
+        {
+            Directory.CreateDirectory(projectModel.ProjectWebPath);
+            Directory.CreateDirectory(projectModel.ProjectPath + "Schema\\");
+            if (System.IO.File.Exists(temm.TemplatePath + "\\Script.txt"))
+            {
+                IOScript run = new IOScript();
+                StreamReader sr = new StreamReader(temm.TemplatePath + "\\Script.txt");
+                string cmd = string.Empty;
+                while (sr.Peek() != -1)
+                {
+                    cmd = sr.ReadLine();
+                    run.Exe(projectModel,temm, cmd);
+                }
+            }
+           
+        }
+
+      
+        public TempGroup GetTGroupFromDataBase(TempDataBase temm)
+        {
+            if (temm == null) return new TempGroup();
+            TempGroup mg = null;
+            try
+            {
+                mg = Instance.LoadFile<TempGroup>(temm.MstFileName);
+                return mg;
+            }
+            catch (Exception exp)
+            {
+                MessageHelper.MessageError(exp.Message);
+                return null;
+            }
+        }
+        /// <summary>
+        /// 从模板中找到
+        /// </summary>
+        /// <param name="DataBasename"></param>
+        /// <returns></returns>
+        private TempGroup GetTGroupFromDataBase(string DataBasename)
+        {
+            string path = Application.StartupPath + "\\" + DataBasename;
+            string ansfile = Application.StartupPath + "\\" + DataBasename + "\\MST\\_MST.XML";
+            if (!Directory.Exists(path) || !System.IO.File.Exists(ansfile)) return new TempGroup();
+            TempGroup mg = null;
+            try
+            {
+                mg = Instance.LoadFile<TempGroup>(ansfile);
+                return mg;
+            }
+            catch (Exception exp)
+            {
+                MessageHelper.MessageError(exp.Message);
+                return null;
+            }
+
+        }
+
+        private TempDataBase systemTemDataBase=null;
+        public TempDataBase SystemTempDataBase
+        {
+            get {
+                if (systemTemDataBase == null)
+                    systemTemDataBase = this.FindTempDBbyName("S_系统模板");
+                return systemTemDataBase; }
+        }
+        private TempDataBase currProjectArchitec = null;
+        ///当前选择的架构模板
+        public TempDataBase CurrProjectArchitec
+        {
+            get { return currProjectArchitec; }
+            set {
+                 currProjectArchitec= value; 
+                RefreshTempDataBase();
+            }
+        }
+        /// <summary>
+        /// 当前架构，提供复制后，直接重新绑定
+        /// </summary>
+        private TempGroup currentTempGroup = null;
+        public TempGroup CurrentTempGroup
+        {
+            get {
+                if (currentTempGroup == null)
+                {
+                    currentTempGroup = GetTGroupFromDataBase(currProjectArchitec);
+                    foreach (TempRecord tm in currentTempGroup.LsTempRecord)
+                    {
+                        tm.FullFileName = currProjectArchitec.MstPath + tm.FileName;
+                    }
+                }
+                return currentTempGroup; 
+            }
+            set { currentTempGroup = value; }
+        }
+        /// <summary>
+        /// 刷新当前架构的重要路径
+        /// </summary>
+        public void RefreshTempDataBase()
+        {
+            currentTempGroup = GetTGroupFromDataBase(currProjectArchitec);
+            foreach (TempRecord tm in currentTempGroup.LsTempRecord)
+            {
+                tm.FullFileName = currProjectArchitec.MstPath + tm.FileName;
+
+            }
+        }
+        public List<TempDataBase> FindAllTempDataBase()
+        {
+            string[] dirs = Directory.GetDirectories(Application.StartupPath, "T_*");
+            List<TempDataBase> rev = new List<TempDataBase>();
+            foreach(string s in dirs)
+            {
+                TempDataBase temm=new TempDataBase ();
+                temm.TemplateName  = System.IO.Path.GetFileName(s).Remove(0,2);
+                if (File.Exists(s + "\\readme.txt"))
+                {
+                    using (StreamReader sr = new StreamReader(s + "\\readme.txt", System.Text.Encoding.Default))
+                    {
+                        temm.TemplateDisc = sr.ReadLine();
+                    }
+
+                }
+                  temm.TemplatePath =s  ;
+                  rev.Add(temm);
+            }
+            return rev;
+        }
+        /// <summary>
+        /// 根据模板名称返回模板实体
+        /// </summary>
+        /// <param name="name">模板名称</param>
+        /// <returns></returns>
+        public TempDataBase FindTempDBbyName(string name)
+        {
+
+            TempDataBase rev = null;
+            if (!name.StartsWith("T_") && !name.StartsWith("S_")&&!name.StartsWith("_"))
+            {
+                name = "T_" + name;
+            }
+            string s = Application.StartupPath + "\\" + name;
+            if (!Directory.Exists(s)) return null;
+            try
+            {
+
+                rev = new TempDataBase();
+                rev.TemplateName = System.IO.Path.GetFileName(s).Remove(0,2);
+                if (File.Exists(s + "\\readme.txt"))
+                {
+                    using (StreamReader sr = new StreamReader(s + "\\readme.txt", System.Text.Encoding.Default ))
+                    {
+                        rev.TemplateDisc = sr.ReadLine();
+                    }
+
+                }
+                rev.TemplatePath = s;
+                return rev;
+            }
+            catch (Exception exp)
+            {
+                throw exp;
+            }
+        }
+        #endregion
+
+       
+        private List<ShortcutWord> listshortcuteword=null;
+        public List<ShortcutWord> GetALLShortcutWord()
+        {
+            if (listshortcuteword == null)
+            {
+                string path = Application.StartupPath + "\\shortcutword.xml";
+                listshortcuteword = LoadFile<List<ShortcutWord>>(path);
+            }
+            return listshortcuteword;
+        }
+        public void SaveShowtcuteWord(List<ShortcutWord> lsw)
+        {
+            string path = Application.StartupPath + "\\shortcutword.xml";
+           SaveFile<List<ShortcutWord>>(lsw, path);
+        }
+    }
+}
