@@ -1,6 +1,6 @@
 using System;
 
-namespace ILEngine
+namespace EvleRen.ILEngine
 {
     enum TokenType
     {

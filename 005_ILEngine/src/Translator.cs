@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 
-namespace ILEngine
+namespace EvleRen.ILEngine
 {
     public class Translator
     {

@@ -1,0 +1,29 @@
+using System;
+using System.Collections;
+using System.Configuration.Install;
+using SetupSupport;
+
+// Does the setup host's part: hands Installer1 the target folder, installs, shows the file types, uninstalls.
+class Program
+{
+    static void Main(string[] args)
+    {
+        string targetdir = args.Length > 0 ? args[0] : AppDomain.CurrentDomain.BaseDirectory;
+        Installer1 installer = new Installer1();
+        installer.Context = new InstallContext();
+        installer.Context.Parameters["targetdir"] = targetdir;
+        installer.Install(new Hashtable());
+        Show("installed");
+        installer.Uninstall(new Hashtable());
+        Show("uninstalled");
+    }
+
+    static void Show(string state)
+    {
+        foreach (string ext in new string[] { ".prj", ".mst" })
+        {
+            FileTypeRegInfo info = FileTypeRegister.GetFileTypeRegInfo(ext);
+            Console.WriteLine(state + " " + ext + ": " + (info == null ? "(none)" : info.Description + "| " + info.IcoPath + " | " + info.ExePath));
+        }
+    }
+}
