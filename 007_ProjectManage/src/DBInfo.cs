@@ -1,4 +1,4 @@
-namespace ProjectManage
+namespace EvleRen.ProjectManage
 {
     /// <summary>
     /// Database type and connection string stored with the project.

@@ -6,10 +6,12 @@ using System.Runtime.Serialization.Formatters.Binary;
 using System.Collections;
 using System.IO;
 using System.Text;
-using Common;
+using EvleRen.Common;
+using EvleRen.Data.Schema;
 using System.Collections.Generic;
-namespace ProjectManage
+namespace EvleRen.ProjectManage
 {
+    using Common = EvleRen.Data.Schema;
     public class ProjectHelper
     {
         #region ===============属性=======================
@@ -24,6 +26,10 @@ namespace ProjectManage
             }
             set { instance = value; }
         }
+        /// <summary>
+        /// 当前项目,未打开项目时是一个空项目
+        /// </summary>
+        public static Project CurrentProject { get; set; } = new Project();
                
         private List<HistoryRecord> _CurrentHisRecord;
         private readonly string CONFIG_CURRENTPROJECT = Application.StartupPath + "\\recently.xml";

@@ -2,7 +2,7 @@ using System;
 using System.Text;
 using System.Collections.Generic;
 
-namespace ProjectManage
+namespace EvleRen.ProjectManage
 {
     /// <summary>
     /// 规则管理器，替换变量等用文本替换

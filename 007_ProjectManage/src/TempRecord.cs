@@ -1,7 +1,7 @@
 using System;
 using System.Xml.Serialization;
 
-namespace ProjectManage
+namespace EvleRen.ProjectManage
 {
     /// <summary>
     /// 生成记录，标识当前生成文件是否有效及生成位置

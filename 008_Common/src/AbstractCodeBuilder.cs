@@ -7,8 +7,10 @@
  */
 using System;
 using System.Collections;
+using EvleRen.Data.Schema;
+using Skynet = EvleRen;
 
-namespace Common
+namespace EvleRen.Common
 {
 	/// <summary>
 	/// AbstractCodeBuilder  ge get Sql
@@ -72,7 +74,7 @@ namespace Common
 					fields=fields.Substring(0,i);
 					i=paras.LastIndexOf(",");
 					paras=paras.Substring(0,i);	
-					str = "INSERT INTO "+ table.Name + " ("+ fields + ") values (@"+paras+")";
+					str = "INSERT INTO "+ table.Name + " ("+ fields + ") values ("+paras+")";
 					struTable.SqlString=str;
 					struTable.ParamFields=(Skynet.Data.ParamField[])paraFields.ToArray(typeof(Skynet.Data.ParamField));
 					break;

@@ -7,9 +7,10 @@
  */
 using System;
 using System.Text;
-using Skynet.Data;
+using EvleRen.Data;
+using EvleRen.Data.Schema;
 
-namespace Common
+namespace EvleRen.Common
 {
 	/// <summary>
 	/// SQL server for Asp.net

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Security.AccessControl;
 using System.Security.Principal;
-namespace Common
+namespace EvleRen.Common
 {
     /// <summary>
     /// 文件操作

@@ -7,7 +7,7 @@ using System;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
 
-namespace Common
+namespace EvleRen.Common
 {
 	public class FormOneInstance
 	{

@@ -4,7 +4,7 @@
  */
 using log4net;
 
-namespace Common
+namespace EvleRen.Common
 {
 	public static class LogHelper
 	{

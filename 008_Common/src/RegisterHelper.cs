@@ -6,7 +6,7 @@ using System.Management;
 using System.Windows.Forms;
 using System.Data;
 
-namespace Common
+namespace EvleRen.Common
 {
 	public class RegisterHelper
 	{

@@ -1,6 +1,6 @@
 using System;
 
-namespace Common
+namespace EvleRen.Common
 {
     /// <summary>
     /// 数据库SQL语句拼接

@@ -1,4 +1,6 @@
-namespace Common
+using Sylatro = EvleRen;
+
+namespace EvleRen.Common
 {
 	public sealed class StringHelper
 	{
@@ -12,13 +14,13 @@ namespace Common
 				string dbParamaterFlag = string.Empty;
 				switch(Sylatro.Data.PersistenceProperty.DatabaseType)
 				{
-					case Sylatro.Data.DatabaseType.SqlServer:
+					case Sylatro.Data.DatabaseType.ms:
 						dbParamaterFlag = "@";
 						break;
-					case Sylatro.Data.DatabaseType.Oracle:
+					case Sylatro.Data.DatabaseType.orc:
 						dbParamaterFlag = ":";
 						break;
-					case Sylatro.Data.DatabaseType.OleDb:
+					case Sylatro.Data.DatabaseType.oledb:
 						dbParamaterFlag = "@";
 						break;
 				}

@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 
-namespace Common
+namespace EvleRen.Common
 {
     public class WindowsUserHelper
     {

@@ -6,7 +6,7 @@ using System.IO;
 using System.Text;
 using System.Xml;
 
-namespace Common
+namespace EvleRen.Common
 {
     /// <summary>
     /// GZip驱动的ZipHelper

@@ -1,4 +1,4 @@
-namespace 代码生成
+namespace EvleRen.代码生成
 {
     partial class FrmDBSet
     {

@@ -4,13 +4,13 @@ using System.Text;
 using System.Collections;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
-using DevExpress.Utils.Drawing;
 using DevExpress.Utils;
-using Common;
-using ProjectManage;
-using Skynet.Data;
+using EvleRen.Common;
+using EvleRen.ProjectManage;
+using EvleRen.Data;
+using Skynet = EvleRen;
 
-namespace 代码生成
+namespace EvleRen.代码生成
 {
     public partial class FrmDBSet : DevExpress.XtraEditors.XtraForm
     {

@@ -1,7 +1,7 @@
 using System.Data;
 using System.Data.SqlClient;
 
-namespace Common.DataAccess
+namespace EvleRen.Common.DataAccess
 {
 	/// <summary>
 	/// 封装SQL命令

@@ -3,7 +3,7 @@ using System.Text;
 using System.Xml;
 using System.Xml.Serialization;
 
-namespace ProjectManage
+namespace EvleRen.ProjectManage
 {
     /// <summary>
     /// Xml对象序列化辅助类 创建日期：2010-06-08

@@ -1,11 +1,9 @@
 using System;
 using ICSharpCode.TextEditor.Document;
 using DevExpress.XtraBars;
-using EvleRen.Common.CommonLex;
 using EvleRen.ILEngine;
 using System.Windows.Forms;
 using EvleRen.ProjectManage;
-using ICSharpCode.TextEditor.Actions;
 using ICSharpCode.TextEditor;
 
 namespace EvleRen.代码生成

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using ICSharpCode.TextEditor;
 using ICSharpCode.TextEditor.Document;
 using ICSharpCode.TextEditor.Gui.CompletionWindow;
-using DevExpress.XtraTreeList.Nodes;
 using EvleRen.代码生成.Completion;
 using EvleRen.Data.Schema;
 using System.Drawing;
@@ -430,8 +429,7 @@ namespace EvleRen.代码生成
 
         private void iClose_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            FrmTmpEdit ft = new FrmTmpEdit();
-            ft.ShowDialog();
+            this.Close();
            
         }
 
@@ -909,6 +907,16 @@ namespace EvleRen.代码生成
         private System.Windows.Forms.ToolStripMenuItem iicopy;
         private System.Windows.Forms.ToolStripMenuItem iipaste;
         private System.Windows.Forms.ToolStripMenuItem iiundo;
+        private System.Windows.Forms.ToolStripMenuItem mName;
+        private System.Windows.Forms.ToolStripMenuItem mCSharptype;
+        private System.Windows.Forms.ToolStripMenuItem mEntityName;
+        private System.Windows.Forms.ToolStripMenuItem mKeyName;
+        private System.Windows.Forms.ToolStripMenuItem mdbconn;
+        private System.Windows.Forms.ToolStripMenuItem mdbtype;
+        private System.Windows.Forms.ToolStripMenuItem mForeach;
+        private System.Windows.Forms.ToolStripMenuItem mForeachSplit;
+        private System.Windows.Forms.ToolStripMenuItem mIf;
+        private System.Windows.Forms.ToolStripMenuItem mForeachKey;
         private DevExpress.XtraBars.BarButtonItem iRun;
         private DevExpress.XtraBars.BarButtonItem btnOut;
         private DevExpress.XtraBars.BarButtonItem barButtonItem1;
@@ -981,6 +989,16 @@ namespace EvleRen.代码生成
             this.iicopy = new System.Windows.Forms.ToolStripMenuItem();
             this.iipaste = new System.Windows.Forms.ToolStripMenuItem();
             this.iiundo = new System.Windows.Forms.ToolStripMenuItem();
+            this.mName = new System.Windows.Forms.ToolStripMenuItem();
+            this.mCSharptype = new System.Windows.Forms.ToolStripMenuItem();
+            this.mEntityName = new System.Windows.Forms.ToolStripMenuItem();
+            this.mKeyName = new System.Windows.Forms.ToolStripMenuItem();
+            this.mdbconn = new System.Windows.Forms.ToolStripMenuItem();
+            this.mdbtype = new System.Windows.Forms.ToolStripMenuItem();
+            this.mForeach = new System.Windows.Forms.ToolStripMenuItem();
+            this.mForeachSplit = new System.Windows.Forms.ToolStripMenuItem();
+            this.mIf = new System.Windows.Forms.ToolStripMenuItem();
+            this.mForeachKey = new System.Windows.Forms.ToolStripMenuItem();
             this.imageList1 = new System.Windows.Forms.ImageList(this.components);
             this.fileSystemWatcher1 = new System.IO.FileSystemWatcher();
             ((System.ComponentModel.ISupportInitialize)(this.barManager1)).BeginInit();
@@ -1303,12 +1321,84 @@ namespace EvleRen.代码生成
             this.iinsert.Name = "iinsert";
             this.iinsert.Size = new System.Drawing.Size(113, 22);
             this.iinsert.Text = "插入";
+            this.iinsert.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.mName,
+            this.mCSharptype,
+            this.mEntityName,
+            this.mKeyName,
+            this.mdbconn,
+            this.mdbtype});
             // 
             // iinclude
             // 
             this.iinclude.Name = "iinclude";
             this.iinclude.Size = new System.Drawing.Size(113, 22);
             this.iinclude.Text = "选中区";
+            this.iinclude.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.mForeach,
+            this.mForeachSplit,
+            this.mIf,
+            this.mForeachKey});
+            // 
+            // mName
+            // 
+            this.mName.Name = "mName";
+            this.mName.Text = "&Name";
+            this.mName.Click += new System.EventHandler(this.mName_Click);
+            // 
+            // mCSharptype
+            // 
+            this.mCSharptype.Name = "mCSharptype";
+            this.mCSharptype.Text = "CSharp类型";
+            this.mCSharptype.Click += new System.EventHandler(this.mCSharptype_Click);
+            // 
+            // mEntityName
+            // 
+            this.mEntityName.Name = "mEntityName";
+            this.mEntityName.Text = "实体名 ";
+            this.mEntityName.Click += new System.EventHandler(this.mEntityName_Click);
+            // 
+            // mKeyName
+            // 
+            this.mKeyName.Name = "mKeyName";
+            this.mKeyName.Text = "主键";
+            this.mKeyName.Click += new System.EventHandler(this.mKeyName_Click);
+            // 
+            // mdbconn
+            // 
+            this.mdbconn.Name = "mdbconn";
+            this.mdbconn.Text = "数据库连接串";
+            this.mdbconn.Click += new System.EventHandler(this.mdbconn_Click);
+            // 
+            // mdbtype
+            // 
+            this.mdbtype.Name = "mdbtype";
+            this.mdbtype.Text = "数据库类型";
+            this.mdbtype.Click += new System.EventHandler(this.mdbtype_Click);
+            // 
+            // mForeach
+            // 
+            this.mForeach.Name = "mForeach";
+            this.mForeach.Text = "循环 Foreach 列";
+            this.mForeach.Click += new System.EventHandler(this.mForeach_Click);
+            // 
+            // mForeachSplit
+            // 
+            this.mForeachSplit.Name = "mForeachSplit";
+            this.mForeachSplit.Text = "循环间隔符";
+            this.mForeachSplit.Click += new System.EventHandler(this.mForeachSplit_Click);
+            // 
+            // mIf
+            // 
+            this.mIf.Name = "mIf";
+            this.mIf.Text = "条件(&I)  IF";
+            this.mIf.Click += new System.EventHandler(this.mIf_Click);
+            // 
+            // mForeachKey
+            // 
+            this.mForeachKey.Name = "mForeachKey";
+            this.mForeachKey.Text = "循环 Foreach 主键";
+            this.mForeachKey.Click += new System.EventHandler(this.mForeachKey_Click);
             // 
             // iiSplite
             // 

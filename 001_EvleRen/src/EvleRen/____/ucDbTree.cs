@@ -17,7 +17,6 @@ using System.Windows.Forms;
 using EvleRen.Data.Schema;
 using EvleRen.ProjectManage;
 using EvleRen.Common;
-using EvleRen.Data.Select;
 using EvleRen.Data;
 
 
@@ -210,7 +209,7 @@ namespace EvleRen.代码生成
                     if (string.IsNullOrEmpty(EvleRen.Data.PersistenceProperty.ConnectionString) || EvleRen.Data.PersistenceProperty.ConnectionString != ProjectHelper.CurrentProject.DBInfo.Dbconn)
                     {
                         EvleRen.Data.PersistenceProperty.ConnectionString = ProjectHelper.CurrentProject.DBInfo.Dbconn;
-                        EvleRen.Data.PersistenceProperty.DatabaseType = DBconfigAdapter.Instance.GetDatabyName(ProjectHelper.CurrentProject.DBInfo.DbType);
+                        EvleRen.Data.PersistenceProperty.DatabaseType = DBconfig.Instance.GetDatabyName(ProjectHelper.CurrentProject.DBInfo.DbType);
                     }
 
                     if (!ProjectHelper.Instance.ConntectedTest())
@@ -290,10 +289,10 @@ namespace EvleRen.代码生成
         private void SettingDB()
         {
             FrmDBSet lForm = new FrmDBSet();
-            lForm.DefaultDBInfo = ProjectHelper.CurrentProject.DBInfo;
+            lForm.DBInfo = ProjectHelper.CurrentProject.DBInfo;
             if (lForm.ShowDialog() == DialogResult.OK)
             {
-                ProjectHelper.CurrentProject.DBInfo = lForm.DefaultDBInfo;
+                ProjectHelper.CurrentProject.DBInfo = lForm.DBInfo;
                 ProjectHelper.Instance.SaveProject(ProjectHelper.CurrentProject);
                 PluginMsg.PluginMsgInstance.OnProjectInfoChanged(ProjectHelper.CurrentProject, emMessageType.DataBase);
             }

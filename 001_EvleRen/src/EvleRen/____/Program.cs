@@ -1,0 +1,38 @@
+using System;
+using System.Windows.Forms;
+using EvleRen.Common;
+using EvleRen.ProjectManage;
+
+namespace EvleRen.代码生成
+{
+    static class Program
+    {
+        /// <summary>
+        /// 应用程序的主入口点: 可带一个.prj或.mst文件路径
+        /// </summary>
+        [STAThread]
+        static void Main(string[] args)
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            log4net.Config.XmlConfigurator.Configure();
+            GlobalVariable.Init();
+
+            int state;
+            DateTime date;
+            int days = RegisterHelper.GetRegisterState(out state, out date);
+            GlobalVariable.RegisterState = state;
+            if (state == 0 && days < 0)
+            {
+                MessageHelper.MessageError("试用期已于" + date.ToShortDateString() + "结束,请注册后使用");
+                return;
+            }
+
+            ProjectHelper.Instance.Init();
+            FrmMain frm = new FrmMain();
+            if (args.Length > 0)
+                frm.Shown += delegate { frm.OpenFile(args[0]); };
+            Application.Run(frm);
+        }
+    }
+}
