@@ -3,6 +3,8 @@ using System.Windows.Forms;
 using EvleRen.Common;
 using EvleRen.ProjectManage;
 
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("EvleRen.Tests")]
+
 namespace EvleRen.代码生成
 {
     static class Program
