@@ -39,7 +39,7 @@ namespace EvleRen.ProjectManage
 		{
 			get
 			{
-				return mstPath + "_mst.xml";
+				return mstPath + "_MST.xml";
 			}
 		}
 		public string TemplateDisc

@@ -48,7 +48,6 @@ namespace EvleRen.Tests
             Directory.CreateDirectory(mst);
             File.WriteAllText(Path.Combine(mst, "Entity.mst"), "class {%=EntityDefinition/EntityTypeName%}");
             File.WriteAllText(Path.Combine(mst, "_MST.xml"), "<TempGroup><LsTempRecord><TempRecord><FileName>Entity.mst</FileName><GenPath>[WEBPATH]\\[NAME].cs</GenPath><Alise>实体</Alise></TempRecord></LsTempRecord></TempGroup>");
-            File.Copy(Path.Combine(mst, "_MST.xml"), Path.Combine(mst, "_mst.xml"));
             frm = main.Form;
             foreach (Form f in frm.MdiChildren) f.Close();
         }

@@ -252,7 +252,7 @@ namespace EvleRen.代码生成
         private void mFile_DropDownOpening(object sender, EventArgs e)
         {
             mRecent.DropDownItems.Clear();
-            if (ProjectHelper.Instance.CurrentHisRecord == null) return;
+            ProjectHelper.Instance.Init();//重新读取最近的项目
             foreach (HistoryRecord hr in ProjectHelper.Instance.CurrentHisRecord)
             {
                 ToolStripItem item = mRecent.DropDownItems.Add(hr.ProjectName + "  " + hr.ProjectPath);

@@ -82,7 +82,7 @@ namespace EvleRen.代码生成
             tvDataBase.Nodes[0].ContextMenuStrip = cmServer;
             tvDataBase.Nodes[0].Nodes[0].ContextMenuStrip = cmEntity;
 
-            // Template menus are built once here and rebuilt only when a Templates message
+            // Template menus are built once here and rebuilt when a Templates or All message
             // arrives.
             RefreshTemplate();
         }
@@ -145,6 +145,8 @@ namespace EvleRen.代码生成
             switch (e.Type)
             {
                 case emMessageType.All:
+                    this.RefreshTemplate();
+                    goto case emMessageType.DataBase;
                 case emMessageType.DataBase:
                     this.RefreshData();
                     break;
@@ -851,6 +853,7 @@ namespace EvleRen.代码生成
             this.iEntityFresh.Name = "iEntityFresh";
             this.iEntityFresh.Size = new System.Drawing.Size(136, 22);
             this.iEntityFresh.Text = "刷新(&F)";
+            this.iEntityFresh.Click += delegate { this.RefreshData(); };
             // 
             // ucDbTree
             // 
