@@ -10,7 +10,12 @@ using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraEditors
 {
-    public class XtraForm : Form { }
+    public class XtraForm : Form
+    {
+        /// <summary>Kept apart from the form's own, so the designers' pixel layout stands unscaled
+        /// whatever the fonts of this machine measure (their fixed ClientSizes would clip it).</summary>
+        public new AutoScaleMode AutoScaleMode { get; set; }
+    }
 
     public class SimpleButton : Button { }
 

@@ -171,7 +171,7 @@ namespace EvleRen.Tests
             tr.FullFileName = sys.MstPath + tr.FileName;
             Connect();
             string sql = GenCodes.Instance.RunWorker(ProjectHelper.Instance.BuildEntity("Users", EvleRen.Data.Schema.TableType.Table), tr);
-            Assert.Contains("[Id] int PRIMARY KEY,", File.ReadAllText(sql.Replace('\\', '/')));
+            Assert.Contains("[Id] int NOT NULL PRIMARY KEY,\n    [UserName] nvarchar(50) NOT NULL\n)", File.ReadAllText(sql.Replace('\\', '/')));
         }
 
         [Fact]
