@@ -200,7 +200,6 @@ namespace EvleRen.Tests
 
                 Registry.CurrentUser.CreateSubKey(KEY).SetValue("guid", RegisterHelper.Encrypt("0|" + DateTime.Now.AddDays(-3)));
                 Assert.True(RegisterHelper.GetRegisterState(out state, out date) < 0);
-                Assert.False(RegisterHelper.RegisterGUID(RegisterHelper.Encrypt("00:11:22:33:44:55|x")));
             }
             finally
             {

@@ -677,7 +677,7 @@ namespace EvleRen.代码生成
                 else
                 {
                     //第二扩展名
-                    string start = FileHelper.GetSecondExtName(filefullname);
+                    string start = FileHelper.GetSecondExtName(n);
                     //目标文件随机
                     tr = new TempRecord();
 
@@ -776,6 +776,7 @@ namespace EvleRen.代码生成
                 this.textEditOut.BackColor = GlobalVariable.BackColor;
                 this.textEditOut.ActiveTextAreaControl.TextArea.KeyDown += new System.Windows.Forms.KeyEventHandler(this.TextArea_KeyDown2);
                 this.Controls.Add(this.textEditOut);
+                this.textEditOut.BringToFront();
             }
         }
         #endregion

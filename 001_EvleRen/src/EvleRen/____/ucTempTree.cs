@@ -415,7 +415,7 @@ namespace EvleRen.代码生成
         {
             // Explorer's /select switch opens the parent of MstPath with the library folder
             // highlighted.
-            System.Diagnostics.Process.Start("explorer", "/select,\"" + ProjectHelper.Instance.CurrProjectArchitec.MstPath + "\"");
+            System.Diagnostics.Process.Start("explorer", "/select,\"" + ProjectHelper.Instance.CurrProjectArchitec.MstPath.TrimEnd('\\') + "\"");
         }
 
         /// <summary>
