@@ -29,6 +29,12 @@ namespace EvleRen.Tests
         {
             Form.Close();
         }
+
+        /// <summary>A control and all the controls within it.</summary>
+        public static System.Collections.Generic.IEnumerable<Control> All(Control c)
+        {
+            return c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
+        }
     }
 
     [CollectionDefinition("Program")]
@@ -59,12 +65,7 @@ namespace EvleRen.Tests
 
         TreeView Tree<T>() where T : Control
         {
-            return Controls(frm).OfType<TreeView>().Single(t => t.Parent is T);
-        }
-
-        static System.Collections.Generic.IEnumerable<Control> Controls(Control c)
-        {
-            return c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(Controls(x)));
+            return MainWindow.All(frm).OfType<TreeView>().Single(t => t.Parent is T);
         }
 
         [Fact]

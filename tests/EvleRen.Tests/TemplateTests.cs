@@ -33,18 +33,13 @@ namespace EvleRen.Tests
             frm = main.Form;
             foreach (Form f in frm.MdiChildren) f.Close();
             frm.CreateProject("P", dir, ProjectHelper.Instance.FindTempDBbyName(lib));
-            tree = All(frm).OfType<TreeView>().Single(t => t.Parent is ucTempTree);
+            tree = MainWindow.All(frm).OfType<TreeView>().Single(t => t.Parent is ucTempTree);
             FrmMain.CurrentEntity = new EntityDefinition { EntityTypeName = "Users" };
         }
 
         public void Dispose()
         {
             Directory.Delete(Path.Combine(Application.StartupPath, lib), true);
-        }
-
-        static IEnumerable<Control> All(Control c)
-        {
-            return c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
         }
 
         static ToolStripItem Find(ToolStripItemCollection items, string text)
@@ -59,7 +54,7 @@ namespace EvleRen.Tests
 
         static void Click(Control c, string text)
         {
-            All(c).Concat(new[] { c }).SelectMany(x => new[] { x as ToolStrip, x.ContextMenuStrip }).Where(s => s != null)
+            MainWindow.All(c).Concat(new[] { c }).SelectMany(x => new[] { x as ToolStrip, x.ContextMenuStrip }).Where(s => s != null)
                 .Select(s => Find(s.Items, text)).First(i => i != null).PerformClick();
         }
 
@@ -84,9 +79,9 @@ namespace EvleRen.Tests
 
         static void Fill(Form f, params string[] texts)
         {
-            var boxes = All(f).OfType<TextBox>().ToList();
+            var boxes = MainWindow.All(f).OfType<TextBox>().ToList();
             for (int i = 0; i < texts.Length; i++) boxes[i].Text = texts[i];
-            All(f).OfType<Button>().First(b => b.Text == "确定").PerformClick();
+            MainWindow.All(f).OfType<Button>().First(b => b.Text == "确定").PerformClick();
         }
 
         TreeNode Node(string name)
@@ -153,7 +148,7 @@ namespace EvleRen.Tests
             {
                 tree.SelectedNode = Node("b.mst");
                 Key(tree, Keys.F2);
-                All(tree).OfType<TextBox>().Single().Text = name;
+                MainWindow.All(tree).OfType<TextBox>().Single().Text = name;
                 tree.SelectedNode.EndEdit(false);
                 return File.Exists(Path.Combine(mst, "b.mst"));
             };
@@ -170,7 +165,7 @@ namespace EvleRen.Tests
             string path = Path.Combine(mst, "a.mst");
             frm.PostMessage(new BaseMessage(MessageType.TemplateFileOpen, path));
             FrmTmpEdit ed = Editor();
-            var area = All(ed).OfType<ICSharpCode.TextEditor.TextEditorControl>().Single(c => c.Visible).ActiveTextAreaControl.TextArea;
+            var area = MainWindow.All(ed).OfType<ICSharpCode.TextEditor.TextEditorControl>().Single(c => c.Visible).ActiveTextAreaControl.TextArea;
             area.Document.Insert(0, "// ");
             Assert.EndsWith("*", ed.Text);
             Key(area, Keys.Control | Keys.S);
@@ -183,7 +178,7 @@ namespace EvleRen.Tests
             Assert.StartsWith("{%=Name%}{%=SYSNAME%}{%//", ed.InnerText);
             ed.InnerText = "class {%=EntityDefinition/EntityTypeName%}";
             Key(area, Keys.F5);
-            Assert.Equal("class Users", All(ed).OfType<ICSharpCode.TextEditor.TextEditorControl>().Single(c => c.Visible).Text.Trim());
+            Assert.Equal("class Users", MainWindow.All(ed).OfType<ICSharpCode.TextEditor.TextEditorControl>().Single(c => c.Visible).Text.Trim());
             Key(area, Keys.F4);
             Assert.True(area.Visible);
         }
@@ -194,7 +189,7 @@ namespace EvleRen.Tests
             frm.PostMessage(new BaseMessage(MessageType.TemplateFileOpen, Path.Combine(mst, "b.mst")));
             Editor().InnerText = "{%foreach x%}{%end if%}";
             Click(Editor(), "检查");
-            Assert.NotEqual("", All(frm).OfType<StatusStrip>().Single().Items[0].Text);
+            Assert.StartsWith("类型不匹配", MainWindow.All(frm).OfType<StatusStrip>().Single().Items[0].Text);
         }
 
         [Fact]
@@ -205,8 +200,8 @@ namespace EvleRen.Tests
             File.WriteAllText(xsl, "<xsl:stylesheet version='1.0' xmlns:xsl='http://www.w3.org/1999/XSL/Transform'><xsl:output method='text'/><xsl:template match='/'>class <xsl:value-of select='r/n'/></xsl:template></xsl:stylesheet>");
             testMerge t = new testMerge { XmlFile = xml, XsltFile = xsl };
             t.Show();
-            All(t).OfType<Button>().Single(b => b.Text == "调试").PerformClick();
-            Assert.Equal("class Users", All(t).OfType<DevExpress.XtraEditors.MemoEdit>().Single().Text);
+            MainWindow.All(t).OfType<Button>().Single(b => b.Text == "调试").PerformClick();
+            Assert.Equal("class Users", MainWindow.All(t).OfType<DevExpress.XtraEditors.MemoEdit>().Single().Text);
             t.Close();
         }
     }
