@@ -17,6 +17,8 @@ namespace EvleRen.代码生成
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+            // 界面事件中未处理的异常提示后继续运行
+            Application.ThreadException += delegate(object sender, System.Threading.ThreadExceptionEventArgs e) { MessageHelper.MessageError(e.Exception.Message); };
             log4net.Config.XmlConfigurator.Configure();
             GlobalVariable.Init();
 
