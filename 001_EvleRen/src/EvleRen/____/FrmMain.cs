@@ -159,7 +159,6 @@ namespace EvleRen.代码生成
             pro.ProjectPath = folder.EndsWith("\\") || folder.EndsWith("/") ? folder : folder + "\\";
             pro.ProjectArchitecture = architecture.TemplateName;
             pro.ProjectCreateDate = DateTime.Now.ToString("yyyy-MM-dd");
-            Directory.CreateDirectory(pro.ProjectPath);
             ProjectHelper.Instance.CurrProjectArchitec = architecture;
             ProjectHelper.Instance.RunDBScript(pro, architecture);
             ProjectHelper.Instance.SaveProject(pro);
@@ -177,7 +176,6 @@ namespace EvleRen.代码生成
         private void SetCurrentProject(Project pro)
         {
             ProjectHelper.CurrentProject = pro;
-            ProjectHelper.Instance.ProjectFileName = pro.FullProjectName;
             this.Text = "繁星代码生成器 " + GlobalVariable.Version + " - " + pro.ProjectName;
             PluginMsg.PluginMsgInstance.OnProjectInfoChanged(pro, emMessageType.All);
         }
