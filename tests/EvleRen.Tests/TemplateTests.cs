@@ -27,9 +27,6 @@ namespace EvleRen.Tests
             File.WriteAllText(Path.Combine(mst, "a.mst"), "class {%=EntityDefinition/EntityTypeName%}");
             File.WriteAllText(Path.Combine(mst, "b.mst"), "B");
             File.WriteAllText(Path.Combine(mst, "_MST.xml"), "<TempGroup><LsTempRecord><TempRecord><FileName>a.mst</FileName><GenPath>" + dir + "/a.cs</GenPath></TempRecord></LsTempRecord></TempGroup>");
-            string sw = Path.Combine(Application.StartupPath, "shortcutword.xml");
-            if (!File.Exists(sw))
-                File.WriteAllText(sw, "<ArrayOfShortcutWord><ShortcutWord><Type>替换</Type><Name>项目名</Name><Value1>{%=SYSNAME%}</Value1></ShortcutWord></ArrayOfShortcutWord>");
             frm = main.Form;
             foreach (Form f in frm.MdiChildren) f.Close();
             frm.CreateProject("P", dir, ProjectHelper.Instance.FindTempDBbyName(lib));
