@@ -91,8 +91,8 @@ namespace EvleRen.Tests
             menu.Items.Cast<ToolStripItem>().Single(i => i.Text == text).PerformClick();
         }
 
-        [Fact]
-        public void ConnectionDialogStoresTheDatabaseAndTheTreeListsItsTables()
+        /// <summary>修改连接 with the dialog filled by fill, then 确定.</summary>
+        void EditConnection(Action<FrmDBSet> fill)
         {
             Timer t = new Timer { Interval = 100 };
             t.Tick += delegate
@@ -100,18 +100,37 @@ namespace EvleRen.Tests
                 FrmDBSet f = Application.OpenForms.OfType<FrmDBSet>().FirstOrDefault();
                 if (f == null) return;
                 t.Stop();
+                fill(f);
+                ((Button)F(f, "btnOK")).PerformClick();
+            };
+            t.Start();
+            Click(((TreeView)F(DbTree, "tvDataBase")).Nodes[0].ContextMenuStrip, "修改连接");
+        }
+
+        [Fact]
+        public void ConnectionDialogStoresTheDatabaseAndTheTreeListsItsTables()
+        {
+            EditConnection(f =>
+            {
                 ((Control)F(f, "txtIP")).Text = dir;
                 ((RadioButton)F(f, "ckUseS")).Checked = true;
                 ((Control)F(f, "txtUserID")).Text = "sa";
                 f.GetType().GetMethod("cboMsDataBases_Enter", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { null, null });
                 var dbs = (ComboBox)F(f, "cboMsDataBases");
                 dbs.Text = dbs.Items.Cast<string>().Single();
-                ((Button)F(f, "btnOK")).PerformClick();
-            };
-            t.Start();
-            Click(((TreeView)F(DbTree, "tvDataBase")).Nodes[0].ContextMenuStrip, "修改连接");
+            });
             Assert.Contains("Initial Catalog=demo", ProjectHelper.Instance.OpenProject(pro.FullProjectName).DBInfo.Dbconn);
             Assert.Equal(new[] { "Orders", "Users" }, Tables.Nodes.Cast<TreeNode>().Select(n => n.Text).OrderBy(s => s));
+
+            // an Access path changed after a successful 测试连接 is the one stored
+            File.Copy(Path.Combine(dir, "demo.db"), Path.Combine(dir, "other.db"));
+            ProjectHelper.CurrentProject.DBInfo = new DBInfo("oledb", "Data Source=" + dir + "/demo.mdb");
+            EditConnection(f =>
+            {
+                ((Button)F(f, "btnConntest")).PerformClick();
+                ((Control)F(f, "txtAccessPath")).Text = dir + "/other.mdb";
+            });
+            Assert.Contains("Data Source=" + dir + "/other.mdb;", ProjectHelper.Instance.OpenProject(pro.FullProjectName).DBInfo.Dbconn);
         }
 
         [Fact]
@@ -133,14 +152,21 @@ namespace EvleRen.Tests
         public void OneTemplateGeneratesOneTable()
         {
             Connect();
+            ProjectHelper.Instance.SaveProject(pro);
+            frm.OpenProject(pro.FullProjectName);
+            frm.OpenProject(pro.FullProjectName);
             TreeNode users = Tables.Nodes.Cast<TreeNode>().Single(n => n.Text == "Users");
             users.TreeView.SelectedNode = users;
             Assert.Same(FrmMain.CurrentEntity, users.Tag);
+            var sys = (ToolStripMenuItem)users.ContextMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Text == "系统模板(&T)");
+            Assert.Equal(new[] { "建表脚本" }, sys.DropDownItems.Cast<ToolStripItem>().Select(i => i.Text));
             var menu = (ToolStripMenuItem)users.ContextMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Text == "直接从模板生成");
+            Assert.Equal(new[] { "实体类<Entity.mst>", "实体列表<EntityList.mst>" }, menu.DropDownItems.Cast<ToolStripItem>().Select(i => i.Text));
             menu.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "实体类<Entity.mst>").PerformClick();
             Wait(() => !GenCodes.Instance.worker.IsBusy);
             Assert.Contains("public class Users", File.ReadAllText(Web("Users.cs")));
             Assert.Contains("public int Id { get; set; }", File.ReadAllText(Web("Users.cs")));
+            Assert.StartsWith("using System;", File.ReadAllText(Web("Users.cs")));
             Assert.EndsWith("成功,位置:" + pro.ProjectWebPath.TrimEnd('\\') + "\\Model\\Users.cs", Status);
             Assert.Equal(100, frm.barProg.EditValue);
         }

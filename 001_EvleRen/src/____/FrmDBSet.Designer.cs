@@ -341,6 +341,7 @@ namespace EvleRen.代码生成
             this.txtAccessPwd.Properties.PasswordChar = '*';
             this.txtAccessPwd.Size = new System.Drawing.Size(194, 21);
             this.txtAccessPwd.TabIndex = 1;
+            this.txtAccessPwd.EditValueChanged += new System.EventHandler(this.txtIP_EditValueChanged);
             // 
             // labelControl4
             // 
@@ -357,6 +358,7 @@ namespace EvleRen.代码生成
             this.txtAccessUser.Name = "txtAccessUser";
             this.txtAccessUser.Size = new System.Drawing.Size(194, 21);
             this.txtAccessUser.TabIndex = 0;
+            this.txtAccessUser.EditValueChanged += new System.EventHandler(this.txtIP_EditValueChanged);
             // 
             // btnAccessBrowse
             // 
@@ -373,6 +375,7 @@ namespace EvleRen.代码生成
             this.txtAccessPath.Name = "txtAccessPath";
             this.txtAccessPath.Size = new System.Drawing.Size(165, 21);
             this.txtAccessPath.TabIndex = 0;
+            this.txtAccessPath.EditValueChanged += new System.EventHandler(this.txtIP_EditValueChanged);
             // 
             // labelControl12
             // 
@@ -414,6 +417,7 @@ namespace EvleRen.代码生成
             this.db2Pwd.Name = "db2Pwd";
             this.db2Pwd.Size = new System.Drawing.Size(150, 21);
             this.db2Pwd.TabIndex = 3;
+            this.db2Pwd.EditValueChanged += new System.EventHandler(this.txtIP_EditValueChanged);
             // 
             // labelControl13
             // 
@@ -429,6 +433,7 @@ namespace EvleRen.代码生成
             this.db2User.Name = "db2User";
             this.db2User.Size = new System.Drawing.Size(150, 21);
             this.db2User.TabIndex = 2;
+            this.db2User.EditValueChanged += new System.EventHandler(this.txtIP_EditValueChanged);
             // 
             // labelControl14
             // 
@@ -444,6 +449,7 @@ namespace EvleRen.代码生成
             this.db2DataBase.Name = "db2DataBase";
             this.db2DataBase.Size = new System.Drawing.Size(150, 21);
             this.db2DataBase.TabIndex = 1;
+            this.db2DataBase.EditValueChanged += new System.EventHandler(this.txtIP_EditValueChanged);
             // 
             // labelControl15
             // 
@@ -459,6 +465,7 @@ namespace EvleRen.代码生成
             this.db2IP.Name = "db2IP";
             this.db2IP.Size = new System.Drawing.Size(150, 21);
             this.db2IP.TabIndex = 0;
+            this.db2IP.EditValueChanged += new System.EventHandler(this.txtIP_EditValueChanged);
             // 
             // gcorc
             // 
@@ -490,6 +497,7 @@ namespace EvleRen.代码生成
             this.txtOraclePwd.Name = "txtOraclePwd";
             this.txtOraclePwd.Size = new System.Drawing.Size(150, 21);
             this.txtOraclePwd.TabIndex = 3;
+            this.txtOraclePwd.EditValueChanged += new System.EventHandler(this.txtIP_EditValueChanged);
             // 
             // labelControl9
             // 
@@ -505,6 +513,7 @@ namespace EvleRen.代码生成
             this.txtOracleUserid.Name = "txtOracleUserid";
             this.txtOracleUserid.Size = new System.Drawing.Size(150, 21);
             this.txtOracleUserid.TabIndex = 2;
+            this.txtOracleUserid.EditValueChanged += new System.EventHandler(this.txtIP_EditValueChanged);
             // 
             // labelControl16
             // 
@@ -520,6 +529,7 @@ namespace EvleRen.代码生成
             this.txtOracleIP.Name = "txtOracleIP";
             this.txtOracleIP.Size = new System.Drawing.Size(150, 21);
             this.txtOracleIP.TabIndex = 0;
+            this.txtOracleIP.EditValueChanged += new System.EventHandler(this.txtIP_EditValueChanged);
             // 
             // FrmDBSet
             // 

@@ -49,8 +49,9 @@ namespace EvleRen.Common
                 ArrayList tables = new ArrayList();
                 foreach (DataRow row in access.Connection.GetSchema("Tables").Rows)
                 {
-                    string type = row["TABLE_TYPE"].ToString();
-                    if (type == "BASE TABLE" || type == "TABLE")
+                    // Oracle's provider names the column TYPE, with "User" for user tables
+                    string type = row[row.Table.Columns.Contains("TABLE_TYPE") ? "TABLE_TYPE" : "TYPE"].ToString();
+                    if (type == "BASE TABLE" || type == "TABLE" || type == "User")
                         tables.Add(row["TABLE_NAME"].ToString());
                 }
                 return tables;
@@ -72,10 +73,19 @@ namespace EvleRen.Common
             {
                 access.Open();
                 DbCommand cmd = access.Connection.CreateCommand();
-                cmd.CommandText = "SELECT * FROM [" + tablename + "]";
+                // DB2 and Oracle take the plain name, SQL Server and Access the bracketed one
+                bool plain = PersistenceProperty.DatabaseType == DatabaseType.db2 || PersistenceProperty.DatabaseType == DatabaseType.orc;
+                cmd.CommandText = "SELECT * FROM " + (plain ? tablename : "[" + tablename + "]");
                 using (DbDataReader reader = cmd.ExecuteReader(CommandBehavior.KeyInfo | CommandBehavior.SchemaOnly))
                 {
                     columns = reader.GetSchemaTable();
+                    // OleDb's and Oracle's schema tables have no DataTypeName: the reader gives it
+                    if (!columns.Columns.Contains("DataTypeName"))
+                    {
+                        columns.Columns.Add("DataTypeName");
+                        for (int i = 0; i < columns.Rows.Count; i++)
+                            columns.Rows[i]["DataTypeName"] = reader.GetDataTypeName(i);
+                    }
                 }
             }
             finally
@@ -92,9 +102,9 @@ namespace EvleRen.Common
                 field.Parent = tablename;
                 field.DataType = row["DataTypeName"].ToString();
                 field.Length = System.Convert.ToInt32(row["ColumnSize"]);
-                field.IsNull = true.Equals(row["AllowDBNull"]);
-                field.IsPrimary = true.Equals(row["IsKey"]);
-                field.IsIdentity = true.Equals(row["IsAutoIncrement"]);
+                field.IsNull = Flag(row, "AllowDBNull");
+                field.IsPrimary = Flag(row, "IsKey");
+                field.IsIdentity = Flag(row, "IsAutoIncrement");
                 field.Insert = !field.IsIdentity;
                 field.Update = !field.IsPrimary && !field.IsIdentity;
                 table.Fields.Add(field);
@@ -105,6 +115,12 @@ namespace EvleRen.Common
             entity.EntityTypeName = tablename;
             entity.TableDefinition.Add(table);
             return entity;
+        }
+
+        /// <summary>A flag column of the schema table; one that the provider lacks reads as false.</summary>
+        static bool Flag(DataRow row, string column)
+        {
+            return row.Table.Columns.Contains(column) && true.Equals(row[column]);
         }
     }
 }

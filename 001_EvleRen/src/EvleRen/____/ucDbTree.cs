@@ -97,7 +97,7 @@ namespace EvleRen.代码生成
             iTableGenSql.DropDown.Items.Clear();
             foreach (TempRecord tr in tg.LsTempRecord)
             {
-                ToolStripItem tTemp = iTableGenSql.DropDown.Items.Add(tr.Alise);
+                ToolStripItem tTemp = new ToolStripMenuItem(tr.Alise);
                 tTemp.Tag = tr;
                 tTemp.Click += new EventHandler(td_Click);
                 iTableGenSql.DropDown.Items.Add(tTemp);
@@ -109,10 +109,9 @@ namespace EvleRen.代码生成
             iProjecttemp.DropDown.Items.Clear();
             foreach (TempRecord tr in tg.LsTempRecord)
             {
-                // The item is created inside the system template menu and then added to the
-                // project menu below; a ToolStripItem has one owner, so it ends up only in the
-                // project menu. A record with Alise "A" and FileName "b.cs" is labelled "A<b.cs>".
-                ToolStripItem tTemp = iTableGenSql.DropDown.Items.Add(tr.Alise + "<" + tr.FileName + ">");
+                // Each item is created on its own and added to the project menu only. A record
+                // with Alise "A" and FileName "b.cs" is labelled "A<b.cs>".
+                ToolStripItem tTemp = new ToolStripMenuItem(tr.Alise + "<" + tr.FileName + ">");
                 tTemp.Tag = tr;
                 tTemp.Click += new EventHandler(td_Click);
                 iProjecttemp.DropDown.Items.Add(tTemp);
