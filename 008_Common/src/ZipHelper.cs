@@ -293,18 +293,17 @@ namespace EvleRen.Common
                     string fileName = Path.GetFileName(ZipEnt.Name);
                     if (!string.IsNullOrEmpty(filePath))
                     {
-                        // An empty folder resolves to the current directory, so these folders are
-                        // created relative to it, not to unZipDirecotyPath.
-                        Directory.CreateDirectory(CombineEntryPath(string.Empty, filePath));
+                        // Folders are created under unZipDirecotyPath.
+                        Directory.CreateDirectory(CombineEntryPath(unZipDirecotyPath, filePath));
                     }
 
                     if (!string.IsNullOrEmpty(fileName))
                     {
-                        // Extraction stops at the first named entry with a CompressedSize of 0,
-                        // and every later entry is skipped as well.
+                        // A named entry with a CompressedSize of 0 is an empty file; later entries
+                        // are extracted as well.
                         if (ZipEnt.CompressedSize == 0)
                         {
-                            break;
+                            File.Create(CombineEntryPath(unZipDirecotyPath, ZipEnt.Name)).Close();
                         }
                         else
                         {

@@ -102,6 +102,8 @@ namespace ICSharpCode.TextEditor
             Caret = new Caret(this);
             SelectionManager = new SelectionManager(this);
             ClipboardHandler = new ClipboardHandler(this);
+            // Mono's text box brings its own menu, shown before a ContextMenuStrip: the editor's menu is the one
+            ContextMenu = null;
         }
 
         public TextDocument Document { get; private set; }

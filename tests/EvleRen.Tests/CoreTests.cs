@@ -169,6 +169,19 @@ namespace EvleRen.Tests
             ZipHelper.ZipDirectory(Path.Combine(dir, "src"), Path.Combine(dir, "a.zip"));
             ZipHelper.UnZipFolder(Path.Combine(dir, "a.zip"), Path.Combine(dir, "out"));
             Assert.Equal("inner", File.ReadAllText(Path.Combine(dir, "out", "src", "sub", "f.txt")));
+
+            // UnZipDirectory: a stored empty file and an empty folder come out under the target, and what follows too
+            using (var zip = new ICSharpCode.SharpZipLib.Zip.ZipOutputStream(File.Create(Path.Combine(dir, "b.zip"))))
+            {
+                zip.PutNextEntry(new ICSharpCode.SharpZipLib.Zip.ZipEntry("src/a.txt") { CompressionMethod = ICSharpCode.SharpZipLib.Zip.CompressionMethod.Stored, Size = 0, Crc = 0 });
+                zip.PutNextEntry(new ICSharpCode.SharpZipLib.Zip.ZipEntry("src/sub/none/"));
+                zip.PutNextEntry(new ICSharpCode.SharpZipLib.Zip.ZipEntry("src/sub/f.txt"));
+                zip.Write(System.Text.Encoding.UTF8.GetBytes("inner"), 0, 5);
+            }
+            ZipHelper.UnZipDirectory(Path.Combine(dir, "b.zip"), Path.Combine(dir, "out2"));
+            Assert.Equal("", File.ReadAllText(Path.Combine(dir, "out2", "src", "a.txt")));
+            Assert.Equal("inner", File.ReadAllText(Path.Combine(dir, "out2", "src", "sub", "f.txt")));
+            Assert.True(Directory.Exists(Path.Combine(dir, "out2", "src", "sub", "none")));
         }
 
         [Fact]

@@ -178,6 +178,15 @@ namespace EvleRen.Tests
             Assert.Equal("class Users", MainWindow.All(ed).OfType<ICSharpCode.TextEditor.TextEditorControl>().Single(c => c.Visible).Text.Trim());
             Key(area, Keys.F4);
             Assert.True(area.Visible);
+            // 执行 after 打开 runs the opened file
+            Modal(f =>
+            {
+                MainWindow.All(f).OfType<ComboBox>().Single(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = Path.Combine(mst, "b.mst");
+                ((Button)f.AcceptButton).PerformClick();
+            });
+            Click(ed, "打开&O");
+            Click(ed, "执行");
+            Assert.Equal("B", MainWindow.All(ed).OfType<ICSharpCode.TextEditor.TextEditorControl>().Single(c => c.Visible).Text.Trim());
         }
 
         [Fact]

@@ -95,6 +95,7 @@ namespace EvleRen.代码生成
         private void FirstLoadFile(string filename)
         {
             filefullname = filename;
+            tr = null;
             this.Text = EvleRen.Common.FileHelper.GetShortFileName(filefullname);
             if (!filefullname.EndsWith(".mst"))
             {
