@@ -35,7 +35,7 @@ namespace EvleRen.代码生成
             ProjectHelper.Instance.Init();
             FrmMain frm = new FrmMain();
             if (args.Length > 0)
-                frm.Shown += delegate { try { frm.OpenFile(args[0]); } catch (Exception ex) { MessageHelper.MessageError(ex.Message); } };
+                frm.Shown += delegate { try { frm.OpenFile(args[0]); } catch (Exception ex) { Application.OnThreadException(ex); } };
             Application.Run(frm);
         }
     }
