@@ -15,7 +15,6 @@ namespace EvleRen.Tests
     {
         readonly string dir = Path.Combine(Path.GetTempPath(), "gen" + Guid.NewGuid().ToString("N"));
         readonly string lib = "T_gen" + Guid.NewGuid().ToString("N").Substring(0, 8);
-        readonly string shipped = AppDomain.CurrentDomain.BaseDirectory;
         readonly FrmMain frm;
         readonly Project pro;
         readonly Timer boxes = new Timer { Interval = 100 };
@@ -31,7 +30,7 @@ namespace EvleRen.Tests
             boxes.Start();
             Directory.CreateDirectory(dir);
             Sql("CREATE TABLE Users (Id int IDENTITY(1,1) PRIMARY KEY, UserName nvarchar(50) NOT NULL)", "CREATE TABLE Orders (OrderId int NOT NULL PRIMARY KEY, Total int)");
-            new EvleRen.ProjecBuildTool.CopyDirectory(Path.Combine(shipped, "T_简单实体"), Path.Combine(Application.StartupPath, lib)).Run();
+            new EvleRen.ProjecBuildTool.CopyDirectory(Path.Combine(Application.StartupPath, "T_简单实体"), Path.Combine(Application.StartupPath, lib)).Run();
             frm = main.Form;
             pro = frm.CreateProject("Shop", Path.Combine(dir, "Shop"), ProjectHelper.Instance.FindTempDBbyName(lib));
         }
@@ -192,7 +191,7 @@ namespace EvleRen.Tests
         {
             Assert.Equal("简单实体: 由表生成实体类与实体列表", ProjectHelper.Instance.FindTempDBbyName(lib).TemplateDisc);
             Assert.True(File.Exists(Path.Combine(dir, "Shop", "Web", "web.config")));
-            TempDataBase sys = new TempDataBase { TemplatePath = Path.Combine(shipped, "S_系统模板") };
+            TempDataBase sys = ProjectHelper.Instance.SystemTempDataBase;
             TempRecord tr = ProjectHelper.Instance.GetTGroupFromDataBase(sys).LsTempRecord[0];
             tr.FullFileName = sys.MstPath + tr.FileName;
             Connect();
