@@ -89,8 +89,9 @@ namespace EvleRen.ProjectManage
 				}
 
 			}
-			catch(Exception )
+			catch(Exception exp)
 			{
+				EvleRen.Common.MessageHelper.MessageError(cmd + "\n" + exp.Message);
 			}
 		}
 		private char getChar()
@@ -175,6 +176,7 @@ namespace EvleRen.ProjectManage
 							|| Currchar =='$'
 							||Currchar =='\''
 							||Currchar =='@'
+							||Currchar ==':'
 							)
 						{	//保存当前串到缓冲
 							sbtemp.Append(Currchar);

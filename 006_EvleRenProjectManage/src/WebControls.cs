@@ -21,10 +21,10 @@ namespace EvleRen.ProjectManage
             get { return _Desc; }
             set { _Desc = value; }
         }
-        private int _ImageID;
+        private int _ImageID = -1;
         /// <summary>
-        /// The attribute only informs designers and serializers; a new instance still holds 0 until
-        /// ImageID is set.
+        /// A new instance holds -1, the DefaultValue the XML serializer leaves out and so leaves in
+        /// place on reload.
         /// </summary>
         [DefaultValue(-1)]
         public int ImageID

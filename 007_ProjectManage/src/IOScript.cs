@@ -67,11 +67,11 @@ namespace ProjectManage
                }
            }
            catch (Exception exp)
-           { }
+           { Common.MessageHelper.MessageError(cmd + "\n" + exp.Message); }
        }
        /// <summary>
        /// 读取下一个词：以字母、汉字或 '\' '/' '.' '$' '\'' '@' 开头，
-       /// 后面可接数字、字母、汉字及上述符号
+       /// 后面可接数字、字母、汉字、':'(盘符)及上述符号
        /// </summary>
        /// <returns>读到的词</returns>
        private string GetInToken()
@@ -98,7 +98,7 @@ namespace ProjectManage
                    case 1:
 
                        c = getChar();
-                       if (Char.IsDigit(c) || Char.IsLetter(c) || IsCharaest(c)|| c == '\\' || c == '/' || c == '.' || c == '$' || c == '\'' ||c=='@')
+                       if (Char.IsDigit(c) || Char.IsLetter(c) || IsCharaest(c)|| c == '\\' || c == '/' || c == '.' || c == '$' || c == '\'' ||c=='@' || c == ':')
                        {
                            sbtemp.Append(c);
                            state = 1;

@@ -84,7 +84,7 @@ namespace EvleRen.ProjectManage
         /// <param name="path">保存的路径</param>
         public void SaveProject(Project pro,string path)
         {
-            XmlHelp.SaveProjectFile(pro);
+            XmlHelp.SaveFile<Project>(pro, path);
             RecordProject(pro);
         }
         public void SaveFile<T>(T t, string path)
@@ -111,7 +111,7 @@ namespace EvleRen.ProjectManage
         {
             string path = pro.ProjectSchemaPath + colflex.Name + ".set";
             IFormatter formatter = new BinaryFormatter();
-            Stream stream = new FileStream(path, FileMode.OpenOrCreate);
+            Stream stream = new FileStream(path, FileMode.Create);
             formatter.Serialize(stream, colflex);
             stream.Close();
 
@@ -182,12 +182,25 @@ namespace EvleRen.ProjectManage
         public Common.ColumnFieldex LoadGenFile(string path)
         {
             IFormatter formatter = new BinaryFormatter();
-            Stream stream = new FileStream(path, FileMode.Open);
-            Common.ColumnFieldex obj = (Common.ColumnFieldex)formatter.Deserialize(stream) ;
+            formatter.Binder = new ColumnFieldexBinder();
+            using (Stream stream = new FileStream(path, FileMode.Open))
+            {
+                Common.ColumnFieldex obj = (Common.ColumnFieldex)formatter.Deserialize(stream) ;
+                return obj;
+            }
 
-            stream.Close();
-            return obj;
-
+        }
+        /// <summary>
+        /// GenFile文件只保存ColumnFieldex,其他类型不反序列化
+        /// </summary>
+        private class ColumnFieldexBinder : SerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                if (typeName == typeof(Common.ColumnFieldex).FullName)
+                    return typeof(Common.ColumnFieldex);
+                throw new SerializationException(typeName);
+            }
         }
         #endregion
         #region 适配器
@@ -281,6 +294,7 @@ namespace EvleRen.ProjectManage
                     cmd = sr.ReadLine();
                     run.Exe(projectModel,temm, cmd);
                 }
+                sr.Close();
             }
            
         }
@@ -293,12 +307,12 @@ namespace EvleRen.ProjectManage
             try
             {
                 mg = Instance.LoadFile<TempGroup>(temm.MstFileName);
-                return mg;
+                return mg ?? new TempGroup();
             }
             catch (Exception exp)
             {
                 MessageHelper.MessageError(exp.Message);
-                return null;
+                return new TempGroup();
             }
         }
         /// <summary>
@@ -315,12 +329,12 @@ namespace EvleRen.ProjectManage
             try
             {
                 mg = Instance.LoadFile<TempGroup>(ansfile);
-                return mg;
+                return mg ?? new TempGroup();
             }
             catch (Exception exp)
             {
                 MessageHelper.MessageError(exp.Message);
-                return null;
+                return new TempGroup();
             }
 
         }

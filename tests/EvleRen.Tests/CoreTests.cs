@@ -138,14 +138,17 @@ namespace EvleRen.Tests
             Directory.CreateDirectory(Path.Combine(lib, "Site", "App"));
             File.WriteAllText(Path.Combine(lib, "Site", "web.config"), "<add value=\"@ConnectionString\"/>");
             File.WriteAllText(Path.Combine(lib, "Site", "App", "a.txt"), "a");
-            File.WriteAllText(Path.Combine(lib, "Script.txt"), "COPY Site $WEBPATH\nREPLACE $WEBPATH/web.config @ConnectionString @ConnectionString\n");
+            File.WriteAllText(Path.Combine(lib, "Script.txt"), "COPY Site $WEBPATH\nREPLACE $WEBPATH/web.config @ConnectionString @ConnectionString\nCOPY Missing $WEBPATH\n");
             TempDataBase temm = new TempDataBase("lib");
             temm.TemplatePath = lib;
             Project pro = NewProject(dir, "site");
             pro.DBInfo = new DBInfo("ms", "Server=db;Initial Catalog=demo");
 
+            string shown = null;
+            TemplateTests.Modal(f => { shown = f.Text; f.DialogResult = System.Windows.Forms.DialogResult.OK; });
             ProjectHelper.Instance.RunDBScript(pro, temm);
 
+            Assert.Equal("提示", shown);
             Assert.True(Directory.Exists(Path.Combine(dir, "Schema")));
             Assert.Equal("a", File.ReadAllText(Path.Combine(dir, "Web", "App", "a.txt")));
             Assert.Equal("<add value=\"Server=db;Initial Catalog=demo\"/>", File.ReadAllText(Path.Combine(dir, "Web", "web.config")));

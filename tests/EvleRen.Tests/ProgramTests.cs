@@ -91,6 +91,12 @@ namespace EvleRen.Tests
             Assert.Equal("Users", Tree<ucDbTree>().Nodes[0].Nodes[0].Nodes[0].Text);
             Assert.Equal(lib.Substring(2), Tree<ucTempTree>().Nodes[0].Text);
             Assert.Equal("Entity.mst", Tree<ucTempTree>().Nodes[0].Nodes[0].Text.Split('<', ' ')[0]);
+
+            // a library list that fails to load opens as an empty one, with the tree's error shown
+            File.WriteAllText(Path.Combine(Application.StartupPath, lib, "MST", "_MST.xml"), "");
+            TemplateTests.Modal(f => f.DialogResult = DialogResult.OK);
+            frm.OpenProject(pro.FullProjectName);
+            Assert.Empty(ProjectHelper.Instance.CurrentTempGroup.LsTempRecord);
         }
 
         [Fact]

@@ -61,7 +61,7 @@ namespace EvleRen.Tests
         }
 
         /// <summary>Acts on the next modal window (dialog or message box) once it is open.</summary>
-        static void Modal(Action<Form> act)
+        internal static void Modal(Action<Form> act)
         {
             Timer t = new Timer { Interval = 100 };
             t.Tick += delegate
