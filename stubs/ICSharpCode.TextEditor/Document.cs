@@ -38,6 +38,11 @@ namespace ICSharpCode.TextEditor.Document
             return text[offset];
         }
 
+        public TextLocation OffsetToPosition(int offset)
+        {
+            return new TextLocation(offset);
+        }
+
         public void Insert(int offset, string text)
         {
             Replace(offset, 0, text);

@@ -155,9 +155,27 @@ namespace ICSharpCode.TextEditor
             get { return Offset == 0 ? 0 : area.Document.TextContent.LastIndexOf('\n', Offset - 1) + 1; }
         }
 
+        /// <summary>Line and column of the caret, kept here as the offset they stand for.</summary>
+        public TextLocation Position
+        {
+            get { return new TextLocation(Offset); }
+            set { Offset = value.Offset; }
+        }
+
         public void UpdateCaretPosition()
         {
             area.ScrollToCaret();
+        }
+    }
+
+    /// <summary>A place in the text, as Document.OffsetToPosition gives it and Caret.Position takes it.</summary>
+    public struct TextLocation
+    {
+        internal readonly int Offset;
+
+        internal TextLocation(int offset)
+        {
+            Offset = offset;
         }
     }
 

@@ -155,7 +155,8 @@ namespace EvleRen.Tests
             frm.OpenProject(pro.FullProjectName);
             frm.OpenProject(pro.FullProjectName);
             TreeNode users = Tables.Nodes.Cast<TreeNode>().Single(n => n.Text == "Users");
-            users.TreeView.SelectedNode = users;
+            // a right click on the table's icon, left of its label, selects it
+            typeof(Control).GetMethod("OnMouseClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(users.TreeView, new object[] { new MouseEventArgs(MouseButtons.Right, 1, users.Bounds.Left - 8, users.Bounds.Top + 2, 0) });
             Assert.Same(FrmMain.CurrentEntity, users.Tag);
             var sys = (ToolStripMenuItem)users.ContextMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Text == "系统模板(&T)");
             Assert.Equal(new[] { "建表脚本" }, sys.DropDownItems.Cast<ToolStripItem>().Select(i => i.Text));

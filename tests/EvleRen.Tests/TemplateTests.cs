@@ -141,19 +141,22 @@ namespace EvleRen.Tests
         [Fact]
         public void RenameMovesTheFileAndRefusesAnExistingName()
         {
-            Func<string, bool> rename = name =>
+            Func<string, string, bool> rename = (from, name) =>
             {
-                tree.SelectedNode = Node("b.mst");
+                tree.SelectedNode = Node(from);
                 Key(tree, Keys.F2);
                 MainWindow.All(tree).OfType<TextBox>().Single().Text = name;
                 tree.SelectedNode.EndEdit(false);
-                return File.Exists(Path.Combine(mst, "b.mst"));
+                return File.Exists(Path.Combine(mst, from));
             };
             Modal(f => f.DialogResult = DialogResult.OK);
-            Assert.True(rename("a.mst"));
+            Assert.True(rename("b.mst", "a.mst"));
             Assert.Equal("B", File.ReadAllText(Path.Combine(mst, "b.mst")));
-            Assert.False(rename("d.mst"));
+            Assert.False(rename("b.mst", "d.mst"));
             Assert.NotNull(Node("d.mst"));
+            // a template of the library stays in it under its new name
+            Assert.False(rename("a.mst", "e.mst"));
+            Assert.NotNull(Group()["e.mst"]);
         }
 
         [Fact]
@@ -185,6 +188,7 @@ namespace EvleRen.Tests
                 ((Button)f.AcceptButton).PerformClick();
             });
             Click(ed, "打开&O");
+            Assert.Single(((ToolStripMenuItem)typeof(FrmTmpEdit).GetField("iinsert", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ed)).DropDownItems.Cast<ToolStripItem>(), i => i.Text == "项目名");
             Click(ed, "执行");
             Assert.Equal("B", MainWindow.All(ed).OfType<ICSharpCode.TextEditor.TextEditorControl>().Single(c => c.Visible).Text.Trim());
         }

@@ -408,8 +408,7 @@ namespace EvleRen.代码生成
         public void SetPosition(int pos)
         {
             TextArea textArea = this.textEditorControl1.ActiveTextAreaControl.TextArea;
-            int index = pos - this.textEditorControl1.ActiveTextAreaControl.Caret.Offset;
-            textArea.Caret.Column += index;
+            textArea.Caret.Position = textArea.Document.OffsetToPosition(pos);
             textArea.Caret.UpdateCaretPosition();
             textArea.SelectionManager.ClearSelection();
         }
@@ -485,7 +484,8 @@ namespace EvleRen.代码生成
         #region 菜单创建
         private void InitRightMenu()
         {
-            //替换菜单
+            //替换菜单,每个窗口只建一次
+            if (lsw.Count > 0) return;
             lsw = ProjectHelper.Instance.GetALLShortcutWord();
             foreach (ShortcutWord sw in lsw)
             {

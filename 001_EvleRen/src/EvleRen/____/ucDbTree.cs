@@ -59,7 +59,7 @@ namespace EvleRen.代码生成
         private ToolStripMenuItem iDeleteTable;
         private ToolStripMenuItem iProjecttemp;
         /// <summary>
-        /// Cleared by MouseDown on a double-click and set back to true by the next BeforeExpand or
+        /// Cleared by MouseDown on a double-click of a node with children and set back to true by the next BeforeExpand or
         /// BeforeCollapse, which cancels that single toggle so the double-click only opens the
         /// definition.
         /// </summary>
@@ -206,8 +206,9 @@ namespace EvleRen.代码生成
                         return;
                     }
                     // The global persistence settings are switched to the project's connection
-                    // only when they differ, so repeated refreshes do not reset the database type.
-                    if (string.IsNullOrEmpty(EvleRen.Data.PersistenceProperty.ConnectionString) || EvleRen.Data.PersistenceProperty.ConnectionString != ProjectHelper.CurrentProject.DBInfo.Dbconn)
+                    // only when its string or type differs from them.
+                    if (string.IsNullOrEmpty(EvleRen.Data.PersistenceProperty.ConnectionString) || EvleRen.Data.PersistenceProperty.ConnectionString != ProjectHelper.CurrentProject.DBInfo.Dbconn
+                        || EvleRen.Data.PersistenceProperty.DatabaseType != DBconfig.Instance.GetDatabyName(ProjectHelper.CurrentProject.DBInfo.DbType))
                     {
                         EvleRen.Data.PersistenceProperty.ConnectionString = ProjectHelper.CurrentProject.DBInfo.Dbconn;
                         EvleRen.Data.PersistenceProperty.DatabaseType = DBconfig.Instance.GetDatabyName(ProjectHelper.CurrentProject.DBInfo.DbType);
@@ -262,8 +263,8 @@ namespace EvleRen.代码生成
         }
 
         /// <summary>
-        /// Right-click selects the node under the cursor only when the point is inside its label
-        /// bounds, so menu handlers that read SelectedNode act on the clicked table.
+        /// Right-click selects the node under the cursor, on its icon as on its label, so menu
+        /// handlers that read SelectedNode act on the clicked table.
         /// </summary>
         private void tvDataBase_MouseClick(object sender, MouseEventArgs e)
         {
@@ -272,8 +273,7 @@ namespace EvleRen.代码生成
                 TreeNode tn = tvDataBase.GetNodeAt(e.Location);
                 if (tn != null)
                 {
-                    if (tn.Bounds.Contains(e.Location))
-                        tvDataBase.SelectedNode = tn;
+                    tvDataBase.SelectedNode = tn;
                 }
             }
         }
@@ -297,6 +297,7 @@ namespace EvleRen.代码生成
                 ProjectHelper.Instance.SaveProject(ProjectHelper.CurrentProject);
                 PluginMsg.PluginMsgInstance.OnProjectInfoChanged(ProjectHelper.CurrentProject, emMessageType.DataBase);
             }
+            lForm.Dispose();
         }
 
         private void cmServer_Opening(object sender, System.ComponentModel.CancelEventArgs e)
@@ -425,9 +426,10 @@ namespace EvleRen.代码生成
 
         private void tvDataBase_MouseDown(object sender, MouseEventArgs e)
         {
-            // More than one click marks a double-click, so the expand or collapse it triggers is
-            // cancelled.
-            if (e.Clicks > 1)
+            // More than one click on a node with children marks a double-click, so the expand or
+            // collapse it triggers is cancelled; a node without children is not toggled.
+            TreeNode tn = tvDataBase.GetNodeAt(e.X, e.Y);
+            if (e.Clicks > 1 && tn != null && tn.Nodes.Count > 0)
                 tmptr = false;
         }
 
@@ -511,6 +513,7 @@ namespace EvleRen.代码生成
             // Batch generation runs entirely in its own modal dialog.
             FrmGenALL lForm = new FrmGenALL();
             lForm.ShowDialog();
+            lForm.Dispose();
         }
 
         private void tvDataBase_AfterSelect(object sender, TreeViewEventArgs e)
@@ -540,6 +543,8 @@ namespace EvleRen.代码生成
             {
                 components.Dispose();
             }
+            if (disposing)
+                PluginMsg.PluginMsgInstance.ProjectInfoChanged -= new ProjectInfoChangedHandler(PluginMsgInstance_ProjectInfoChanged);
             base.Dispose(disposing);
         }
 

@@ -544,10 +544,10 @@ namespace EvleRen.代码生成
                 TreeNode tn = tvTemp.SelectedNode;
                 TempRecord tr = tn.Tag as TempRecord;
 
-                //排除
-                tg.LsTempRecord.Remove(tr);
                 //删除
                 File.Delete(ProjectHelper.Instance.CurrProjectArchitec.MstPath + tr.FileName);
+                //排除
+                tg.LsTempRecord.Remove(tr);
                 tn.Parent.Nodes.Remove(tn);
 
                 // The group is saved only after the file and the node are gone.
@@ -656,6 +656,13 @@ namespace EvleRen.代码生成
                 try
                 {
                     File.Move(oldPath, newPath);
+                    // A template of the library keeps its record under the new name.
+                    if (tg.LsTempRecord.Contains(v))
+                    {
+                        v.FileName = e.Label;
+                        ProjectHelper.Instance.SaveFile<TempGroup>(tg, ProjectHelper.Instance.CurrProjectArchitec.MstFileName);
+                        PluginMsg.PluginMsgInstance.OnProjectInfoChanged(ProjectHelper.CurrentProject, emMessageType.Templates);
+                    }
                     // The tree is rebuilt from the files on disk, so the list shows the renamed
                     // file.
                     RefreshTemplate();
