@@ -112,9 +112,10 @@ namespace SetupSupport
             RegistryKey regOpenKey = regShellKey.OpenSubKey("Open");
             RegistryKey regOpenCommandKey = regOpenKey.OpenSubKey("Command");
             string valueWithArgs = regOpenCommandKey.GetValue("").ToString();
-            // Cuts the trailing " %1" that RegisterFileType appends, so "D:\Gen\app.exe %1" gives
-            // "D:\Gen\app.exe".
-            regInfo.ExePath = valueWithArgs.Substring(0, valueWithArgs.Length - 3);
+            regOpenCommandKey.Close(); regOpenKey.Close(); regShellKey.Close(); regIconKey.Close(); regItemRoot.Close();
+            // Cuts the quotes around the program and the trailing ' "%1"' that RegisterFileType
+            // writes, so '"D:\Gen\app.exe" "%1"' gives 'D:\Gen\app.exe'.
+            regInfo.ExePath = valueWithArgs.Substring(1, valueWithArgs.Length - 7);
             return regInfo;
         }
         /// <summary>  
@@ -129,26 +130,29 @@ namespace SetupSupport
             RegistryKey regExtendRoot = Registry.ClassesRoot.OpenSubKey(extendName);
             // Existing trees are deleted first so that no subkeys from an earlier registration
             // remain under the recreated keys.
-            if (regExtendRoot != null) Registry.ClassesRoot.DeleteSubKeyTree(extendName);
+            if (regExtendRoot != null) { regExtendRoot.Close(); Registry.ClassesRoot.DeleteSubKeyTree(extendName); }
             regExtendRoot = Registry.ClassesRoot.CreateSubKey(extendName);
             // The extension key's default value names the item key, which is how the shell finds
             // the description, icon and command.
             regExtendRoot.SetValue("", regItemName);
             regExtendRoot.Close();
             RegistryKey regItemRoot = Registry.ClassesRoot.OpenSubKey(regItemName, true);
-            if (regItemRoot != null) Registry.ClassesRoot.DeleteSubKeyTree(regItemName);
+            if (regItemRoot != null) { regItemRoot.Close(); Registry.ClassesRoot.DeleteSubKeyTree(regItemName); }
             regItemRoot = Registry.ClassesRoot.CreateSubKey(regItemName);
 
             regItemRoot.SetValue("", regInfo.Description);
 
             RegistryKey regIconRoot = regItemRoot.CreateSubKey("DefaultIcon");
             regIconRoot.SetValue("", regInfo.IcoPath);
+            regIconRoot.Close();
 
             RegistryKey regShellKey = regItemRoot.CreateSubKey("Shell");
             RegistryKey regOpenKey = regShellKey.CreateSubKey("Open");
             RegistryKey regOpenCommandKey = regOpenKey.CreateSubKey("Command");
-            // The shell replaces %1 with the opened file's path when it runs this command.
-            regOpenCommandKey.SetValue("", regInfo.ExePath + " %1");
+            // The shell replaces %1 with the opened file's path when it runs this command. Both are
+            // quoted so that a path with spaces stays one argument.
+            regOpenCommandKey.SetValue("", "\"" + regInfo.ExePath + "\" \"%1\"");
+            regOpenCommandKey.Close(); regOpenKey.Close(); regShellKey.Close();
             regItemRoot.Close();
             // Returns true whenever it finishes, and registry failures surface as exceptions
             // instead.
@@ -165,12 +169,13 @@ namespace SetupSupport
             RegistryKey regExtendRoot = Registry.ClassesRoot.OpenSubKey(extendName);
             if (regExtendRoot != null)
             {
+                regExtendRoot.Close();
                 Registry.ClassesRoot.DeleteSubKeyTree(extendName);
             }
             RegistryKey regItemRoot = Registry.ClassesRoot.OpenSubKey(regItemName, true);
             // Each delete runs only if its key exists, so unregistering a type a second time does
             // nothing.
-            if (regItemRoot != null) Registry.ClassesRoot.DeleteSubKeyTree(regItemName);
+            if (regItemRoot != null) { regItemRoot.Close(); Registry.ClassesRoot.DeleteSubKeyTree(regItemName); }
             return true;
         }
         /// <summary>  
@@ -185,6 +190,7 @@ namespace SetupSupport
             RegistryKey regExtend = Registry.ClassesRoot.OpenSubKey(extendName);
             if (regExtend != null)
             {
+                regExtend.Close();
                 return true;
             }
             else return false;

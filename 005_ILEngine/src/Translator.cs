@@ -38,6 +38,15 @@ namespace EvleRen.ILEngine
         public void Tranfile(string source)
         {
             sb.Remove(0, sb.Length);
+            // Each call starts afresh: read position, line count, stylesheet, errors, defines,
+            // open blocks and the root template's close flag. Only SetSystemDefine's names stay.
+            sbout.Remove(0, sbout.Length);
+            sError.Remove(0, sError.Length);
+            dicKeys.Clear();
+            errStack.Clear();
+            iCurr = -1;
+            errline = 1;
+            callend = false;
             // The source gets one ENDCHAR plus two padding characters, so Peek() and Peek(2) can
             // look up to two characters past the last real one without indexing out of range. For
             // example, "ab" becomes "ab\0\0@" with Length 2, and getChar() at index 2 yields
@@ -397,6 +406,8 @@ namespace EvleRen.ILEngine
 
         private void Back()
         {
+            // A line break stepped back over is counted again when getChar() rereads it.
+            if (thesource[iCurr] == '\n') errline--;
             iCurr--;
         }
 
@@ -961,7 +972,7 @@ namespace EvleRen.ILEngine
         {
             sb.Append("=>");
             sb.AppendLine(string.Format("<xsl:variable name=\"{0}\"><![CDATA[{1}]]></xsl:variable>", tokevariable.Segment, value.Segment));
-            sbout.Append(string.Format("<xsl:variable name=\"{0}\"><![CDATA[{1}]]></xsl:variable>", tokevariable.Segment, value.Segment));
+            sbout.Append(string.Format("<xsl:variable name=\"{0}\"><![CDATA[{1}]]></xsl:variable>", tokevariable.Segment, value.Segment.Replace("]]>", "]]]]><![CDATA[>")));
 
         }
 
@@ -1062,7 +1073,8 @@ namespace EvleRen.ILEngine
             if (token.Segment.Length > 0)
             {
                 Output("<![CDATA[");
-                Output(token.Segment);
+                // "]]>" in the text would end the section: it is split across two sections.
+                Output(token.Segment.Replace("]]>", "]]]]><![CDATA[>"));
                 Output("]]>");
             }
         }
@@ -1074,7 +1086,7 @@ namespace EvleRen.ILEngine
             if (str.Length > 0)
             {
                 Output("<![CDATA[");
-                Output(str);
+                Output(str.Replace("]]>", "]]]]><![CDATA[>"));
                 Output("]]>");
             }
         }

@@ -14,6 +14,10 @@ namespace EvleRen.Tests
             Translator t = new Translator();
             t.Tranfile("a{%define T Table%}{%foreach T%}{%=@Name%}{%if Key%}k{%end if%}{%end foreach%}");
             Assert.Contains("<xsl:template match=\"/\">\r\n<![CDATA[a]]><xsl:for-each select=\"Table\"><xsl:value-of select=\"@Name\"/><xsl:if test=\"Key\"><![CDATA[k]]></xsl:if></xsl:for-each></xsl:template>", t.XsltString);
+            // The same instance translates the same text again to the same stylesheet.
+            string first = t.XsltString;
+            t.Tranfile("a{%define T Table%}{%foreach T%}{%=@Name%}{%if Key%}k{%end if%}{%end foreach%}");
+            Assert.Equal(first, t.XsltString);
         }
 
         [Fact]
@@ -52,8 +56,10 @@ namespace EvleRen.Tests
             FileTypeRegInfo info = new FileTypeRegInfo(".evtest");
             info.Description = "模板文件";
             info.IcoPath = "/opt/g/temp.ico";
-            info.ExePath = "/opt/g/gen.exe";
+            info.ExePath = "/opt/my g/gen.exe";
             FileTypeRegister.RegisterFileType(info);
+            // The shell gets the program and the opened file each as one quoted part.
+            Assert.Equal("\"/opt/my g/gen.exe\" \"%1\"", Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(@"EVTEST_FileType\Shell\Open\Command").GetValue(""));
             FileTypeRegInfo back = FileTypeRegister.GetFileTypeRegInfo(".evtest");
             Assert.Equal(new[] { info.Description, info.IcoPath, info.ExePath }, new[] { back.Description, back.IcoPath, back.ExePath });
             FileTypeRegister.UnRegisterFileType(".evtest");
