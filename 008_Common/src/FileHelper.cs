@@ -142,16 +142,20 @@ namespace EvleRen.Common
                 )
                 return false;
 
-            // Only these five exact reserved names are rejected, compared without case, and only
-            // when they have no extension.
+            // The reserved device names are rejected, compared without case, and only when they
+            // have no extension.
             string nousedname = filename.ToUpper();
             switch (nousedname)
             {
                 case "CON":
                 case "AUX":
                 case "PRN":
+                case "NUL":
                 case "COM1":
+                case "COM2": case "COM3": case "COM4": case "COM5": case "COM6": case "COM7": case "COM8": case "COM9":
+                case "LPT1":
                 case "LPT2":
+                case "LPT3": case "LPT4": case "LPT5": case "LPT6": case "LPT7": case "LPT8": case "LPT9":
                     return false;
             }
             return true;

@@ -398,6 +398,9 @@ namespace EvleRen.Common
             using (ZipOutputStream ZipOutStream = new ZipOutputStream(File.Create(zipedDirectory)))
             {
 
+                // A relative path or one ending in a separator is made the full folder path first,
+                // so that every listed path starts with the parent below.
+                directoryToZip = Path.GetFullPath(directoryToZip).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar);
                 System.Collections.ArrayList fileList = GetFileList(directoryToZip);
 
                 // Entry names keep the name of the zipped folder itself. For example,

@@ -172,6 +172,10 @@ namespace EvleRen.Tests
             ZipHelper.ZipDirectory(Path.Combine(dir, "src"), Path.Combine(dir, "a.zip"));
             ZipHelper.UnZipFolder(Path.Combine(dir, "a.zip"), Path.Combine(dir, "out"));
             Assert.Equal("inner", File.ReadAllText(Path.Combine(dir, "out", "src", "sub", "f.txt")));
+            // ZipDirectory: a folder path ending in a separator gives the same entry names
+            ZipHelper.ZipDirectory(Path.Combine(dir, "src") + Path.DirectorySeparatorChar, Path.Combine(dir, "c.zip"));
+            ZipHelper.UnZipFolder(Path.Combine(dir, "c.zip"), Path.Combine(dir, "out3"));
+            Assert.Equal("inner", File.ReadAllText(Path.Combine(dir, "out3", "src", "sub", "f.txt")));
 
             // UnZipDirectory: a stored empty file and an empty folder come out under the target, and what follows too
             using (var zip = new ICSharpCode.SharpZipLib.Zip.ZipOutputStream(File.Create(Path.Combine(dir, "b.zip"))))

@@ -50,7 +50,17 @@ namespace EvleRen.Common.DataAccess
 			SqlCommand cmd = new SqlCommand(cmdText, cn); 
 			cmd.CommandType = CommandType.Text; 
 			cn.Open(); 
-			SqlDataReader reader = cmd.ExecuteReader(CommandBehavior.CloseConnection); 
+			SqlDataReader reader;
+			try
+			{
+				reader = cmd.ExecuteReader(CommandBehavior.CloseConnection); 
+			}
+			catch
+			{
+				// The reader never took the connection over, so it is closed here.
+				cn.Close();
+				throw;
+			}
 			cmd.Parameters.Clear(); 
 			return reader; 
 		} 
