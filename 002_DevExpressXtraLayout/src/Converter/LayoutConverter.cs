@@ -240,8 +240,8 @@ namespace DevExpress.XtraLayout.Converter
 		}
 		/// <summary>
 		/// The public entry point. It clears the map, then fills the layout between BeginUpdate and
-		/// EndUpdate. Any exception ends the work early and the layout control is returned as built
-		/// so far.
+		/// EndUpdate. EndUpdate runs even when an exception ends the work early, and the exception
+		/// reaches the caller.
 		/// </summary>
 		public LayoutControl ConvertToXtraLayout(Control container) {
 			this.controlsAndItems.Clear();
@@ -251,11 +251,10 @@ namespace DevExpress.XtraLayout.Converter
 				control.BeginUpdate();
 				control.Root.BeginUpdate();
 				this.ConvertToXtraLayout(container, control.Root);
+			}
+			finally {
 				control.Root.EndUpdate();
 				control.EndUpdate();
-			}
-			catch {
-				return control;
 			}			
 			return control;
 		}
