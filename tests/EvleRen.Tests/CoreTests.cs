@@ -196,6 +196,7 @@ namespace EvleRen.Tests
         {
             KeyValue kv = XmlHelper.DeSerializer<KeyValue>(XmlHelper.Serializer(new KeyValue { Name = "SYSDB", Value = "库" }));
             Assert.Equal("SYSDB=库", kv.Name + "=" + kv.Value);
+            Assert.Equal(-1, XmlHelper.DeSerializer<WebControls>(XmlHelper.Serializer(new WebControls { ImageID = -1 })).ImageID);
 
             Assert.True(FileHelper.IsValidFileName("a.mst"));
             Assert.False(FileHelper.IsValidFileName("a?b"));
