@@ -101,6 +101,7 @@ namespace EvleRen.Tests
                 t.Stop();
                 fill(f);
                 ((Button)F(f, "btnOK")).PerformClick();
+                if (f.DialogResult != DialogResult.OK) f.Close();
             };
             t.Start();
             Click(((TreeView)F(DbTree, "tvDataBase")).Nodes[0].ContextMenuStrip, "修改连接");
@@ -130,6 +131,16 @@ namespace EvleRen.Tests
                 ((Control)F(f, "txtAccessPath")).Text = dir + "/other.mdb";
             });
             Assert.Contains("Data Source=" + dir + "/other.mdb;", ProjectHelper.Instance.OpenProject(pro.FullProjectName).DBInfo.Dbconn);
+
+            // 更改 after 测试连接 clears the string, which 确定 builds again
+            ProjectHelper.CurrentProject.DBInfo = new DBInfo("oledb", "Data Source=" + dir + "/demo.mdb");
+            EditConnection(f =>
+            {
+                ((Button)F(f, "btnConntest")).PerformClick();
+                TemplateTests.Modal(c => c.DialogResult = DialogResult.OK);
+                ((Button)F(f, "btnDBtypes")).PerformClick();
+            });
+            Assert.Contains("Data Source=" + dir + "/demo.mdb;", ProjectHelper.Instance.OpenProject(pro.FullProjectName).DBInfo.Dbconn);
         }
 
         [Fact]

@@ -86,8 +86,10 @@ namespace EvleRen.代码生成
                 currentdatabasetype = DBconfig.Instance.GetDatabyName(f.SelectData);
                 PersistenceProperty.DatabaseType = currentdatabasetype;
 
-                // The shown connection string is cleared because it belongs to the previous type.
+                // The shown connection string is cleared because it belongs to the previous type,
+                // and 确定 builds it again.
                 txtConnect.Text = string.Empty;
+                sqlconnnchange = true;
 
                 ShowPanel(currentdatabasetype);
             }
@@ -457,14 +459,14 @@ namespace EvleRen.代码生成
             switch (currentdatabasetype)
             {
                 case DatabaseType.db2:
-                    // Each "key=value" piece is split on '=', so a value that itself contains '='
-                    // or ';' is cut short. A trailing empty piece has key "" and matches none of
+                    // Each "key=value" piece is split at its first '=', so a value that itself
+                    // contains ';' is cut short. A trailing empty piece has key "" and matches none of
                     // the tests.
                     strArr = dbinfo.Dbconn.Split(';');
                     foreach (string str in strArr)
                     {
                         strarr = str; //当前要分析的字符串      
-                        str2 = strarr.Split('=');
+                        str2 = strarr.Split(new char[] { '=' }, 2);
                         // Matching is by case-sensitive substring, so "User id" and "User ID" both
                         // hit the "User" test.
                         if (str2[0].IndexOf("Server") > -1) { db2IP.Text = str2[1]; }
@@ -479,7 +481,7 @@ namespace EvleRen.代码生成
                     foreach (string str in strArr)
                     {
                         strarr = str; //当前要分析的字符串      
-                        str2 = strarr.Split('=');
+                        str2 = strarr.Split(new char[] { '=' }, 2);
                         // "Initial Catalog" is found through "Catalog", and "Persist Security
                         // Info" matches none of these tests, so it is ignored.
                         if (str2[0].IndexOf("Server") > -1) { txtIP.Text = str2[1]; }// 服务器名称
@@ -504,7 +506,7 @@ namespace EvleRen.代码生成
                     foreach (string str in strArr)
                     {
                         strarr = str; //当前要分析的字符串      
-                        str2 = strarr.Split('=');
+                        str2 = strarr.Split(new char[] { '=' }, 2);
                         // "Data Source" holds the file path; "Provider" matches none of these
                         // tests, so the Jet provider is not read back and is always rebuilt.
                         if (str2[0].IndexOf("Data") > -1) { txtAccessPath.Text = str2[1]; }// access路径
@@ -525,7 +527,7 @@ namespace EvleRen.代码生成
                     foreach (string str in strArr)
                     {
                         strarr = str; //当前要分析的字符串      
-                        str2 = strarr.Split('=');
+                        str2 = strarr.Split(new char[] { '=' }, 2);
                         // "Data Source" holds the server or service name for Oracle.
                         if (str2[0].IndexOf("Data") > -1) { txtOracleIP.Text = str2[1]; }// sid串
                         else if (str2[0].IndexOf("Password") > -1)

@@ -257,7 +257,7 @@ namespace 代码生成
             {
                 listleft.Items.Add(tablename);
             }
-            if (listright.Items.Count > 0)
+            if (listleft.Items.Count > 0)
                 listleft.SelectedIndex = 0;
 
 

@@ -107,8 +107,10 @@ namespace 代码生成
         private void FirstLoadFile(string filename)
         {
             // filefullname stays the single path used by save, reload, generation and the syntax
-            // check.
+            // check; the record and the output of an earlier file are dropped.
             filefullname = filename;
+            tr = null;
+            IsComplate = false;
             this.Text = FileHelper.GetShortFileName(filefullname);
             // Any file not ending in .mst gets plain-editor behaviour. The insert and wrap menus
             // are hidden, the output view is disabled, and Check and Run are never shown.
@@ -431,8 +433,7 @@ namespace 代码生成
         public void SetPosition(int pos)
         {
             ICSharpCode.TextEditor.TextArea ta = this.textEditorControl1.ActiveTextAreaControl.TextArea;
-            int offset = pos - this.textEditorControl1.ActiveTextAreaControl.Caret.Offset;
-            ta.Caret.Column = ta.Caret.Column + offset;
+            ta.Caret.Position = ta.Document.OffsetToPosition(pos);
             ta.Caret.UpdateCaretPosition();
             ta.SelectionManager.ClearSelection();
         }
@@ -527,6 +528,8 @@ namespace 代码生成
             // The fetched list is kept in lsw because tm_Click looks up the clicked item's name
             // there. Type "替换" items go under the insert menu, type "封装" items go under the wrap
             // menu, and any other type is skipped.
+            // The menus are built once for each window.
+            if (lsw.Count > 0) return;
             lsw = ProjectManage.ProjectHelper.Instance.GetALLShortcutWord();
             ToolStripMenuItem tm;
             foreach (ProjectManage.ShortcutWord sw in lsw)
@@ -684,8 +687,8 @@ namespace 代码生成
         private void include(string begin, string end)
         {
             ResetStartLocation();
-            textArea.Document.Replace(first + length, 0, begin);
-            textArea.Document.Replace(first, 0, end);
+            textArea.Document.Replace(first + length, 0, end);
+            textArea.Document.Replace(first, 0, begin);
             SetPosition(first);
 
         }
@@ -731,7 +734,7 @@ namespace 代码生成
                         tr.GenPath = System.IO.Path.GetTempPath() + "\\" + tr.FileName;
                         tr.FullFileName = filefullname;
                         FileInfo f = new FileInfo(tr.GenPath);
-                        f.Create();
+                        f.Create().Close();
                     }
                 }
                 // Generation needs an entity selected in the main window. Without one, only a

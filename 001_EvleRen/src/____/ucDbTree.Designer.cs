@@ -10,6 +10,8 @@ namespace 代码生成
             {
                 components.Dispose();
             }
+            if (disposing)
+                PluginMsg.PluginMsgInstance.ProjectInfoChanged -= new ProjectInfoChangedHandler(PluginMsgInstance_ProjectInfoChanged);
             base.Dispose(disposing);
         }
 

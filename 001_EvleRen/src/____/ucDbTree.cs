@@ -41,7 +41,7 @@ namespace 代码生成
         public ucDbTree()
         {
             InitializeComponent();
-            // The subscription lasts for the control's lifetime, so project changes raised
+            // The subscription lasts until the control is disposed, so project changes raised
             // anywhere, including by SettingDB here, come back through
             // PluginMsgInstance_ProjectInfoChanged.
             PluginMsg.PluginMsgInstance.ProjectInfoChanged += new ProjectInfoChangedHandler(PluginMsgInstance_ProjectInfoChanged);
@@ -176,10 +176,11 @@ namespace 代码生成
                     }
 
                     // The shared persistence settings are rewritten only when the project's
-                    // connection string differs from the current one, and the database type is
-                    // changed together with it.
+                    // connection string or database type differs from the current one, and the
+                    // database type is changed together with it.
                     if (string.IsNullOrEmpty(Skynet.Data.PersistenceProperty.ConnectionString) || Skynet.Data.PersistenceProperty.ConnectionString !=
-                                                               FrmMain.CurrentProject.DBInfo.Dbconn)
+                                                               FrmMain.CurrentProject.DBInfo.Dbconn
+                        || Skynet.Data.PersistenceProperty.DatabaseType != DBconfig.Instance.GetDatabyName(FrmMain.CurrentProject.DBInfo.DbType))
                     {
                         Skynet.Data.PersistenceProperty.ConnectionString = FrmMain.CurrentProject.DBInfo.Dbconn;
                         Skynet.Data.PersistenceProperty.DatabaseType =
@@ -230,8 +231,8 @@ namespace 代码生成
         }
 
         /// <summary>
-        /// A right-click selects the node under the pointer only when the pointer is on the node's
-        /// label, so the context menu and AfterSelect act on that node.
+        /// A right-click selects the node under the pointer, on its icon as on its label, so the
+        /// context menu and AfterSelect act on that node.
         /// </summary>
         private void tvDataBase_MouseClick(object sender, MouseEventArgs e)
         {
@@ -239,7 +240,7 @@ namespace 代码生成
             {
                 var td = tvDataBase.GetNodeAt(e.Location);
                 if (td != null)
-                    if (td.Bounds.Contains(e.Location)) tvDataBase.SelectedNode = td;
+                    tvDataBase.SelectedNode = td;
             }
         }
 
@@ -262,6 +263,7 @@ namespace 代码生成
                 ProjectHelper.Instance.SaveProject(FrmMain.CurrentProject);
                 PluginMsg.PluginMsgInstance.OnProjectInfoChanged(FrmMain.CurrentProject, emMessageType.DataBase);
             }
+            db.Dispose();
         }
 
 
@@ -417,9 +419,10 @@ namespace 代码生成
 
         private void tvDataBase_MouseDown(object sender, MouseEventArgs e)
         {
-            // A second click of a double-click arms tmptr so the expand or collapse that the tree
-            // would do next is cancelled.
-            if (e.Clicks > 1) tmptr = false;
+            // A second click of a double-click on a node with children arms tmptr so the expand or
+            // collapse that the tree does next is cancelled; a node without children is not toggled.
+            TreeNode tn = tvDataBase.GetNodeAt(e.X, e.Y);
+            if (e.Clicks > 1 && tn != null && tn.Nodes.Count > 0) tmptr = false;
         }
 
         /// <summary>
@@ -477,6 +480,7 @@ namespace 代码生成
             {
 
             }
+            frm.Dispose();
         }
 
         private void tvDataBase_AfterSelect(object sender, TreeViewEventArgs e)

@@ -378,10 +378,10 @@ namespace 代码生成
             {
                 TreeNode td = tvTemp.SelectedNode;
                 TempRecord tr = td.Tag as TempRecord;
-                tg.LsTempRecord.Remove(tr);
-                // If the delete fails, the record is already gone from tg in memory, but the list
-                // is not saved and the node stays.
+                // If the delete fails, the record stays in tg, the list is not saved and the node
+                // stays.
                 File.Delete(ProjectHelper.Instance.CurrProjectArchitec.MstPath + tr.FileName);
+                tg.LsTempRecord.Remove(tr);
                 td.Parent.Nodes.Remove(td);
                 ProjectHelper.Instance.SaveFile<TempGroup>(tg, ProjectHelper.Instance.CurrProjectArchitec.MstFileName);
                 PluginMsg.PluginMsgInstance.OnProjectInfoChanged(FrmMain.CurrentProject, emMessageType.Templates);
