@@ -143,22 +143,9 @@ namespace ICSharpCode.TextEditor
             internal set { area.Select(Math.Max(0, Math.Min(value, area.Document.TextLength)), 0); }
         }
 
-        /// <summary>Column in the caret's line; setting it moves the caret by the difference (across lines too).</summary>
-        public int Column
-        {
-            get { return Offset - LineStart; }
-            set { Offset = LineStart + value; }
-        }
-
-        int LineStart
-        {
-            get { return Offset == 0 ? 0 : area.Document.TextContent.LastIndexOf('\n', Offset - 1) + 1; }
-        }
-
         /// <summary>Line and column of the caret, kept here as the offset they stand for.</summary>
         public TextLocation Position
         {
-            get { return new TextLocation(Offset); }
             set { Offset = value.Offset; }
         }
 

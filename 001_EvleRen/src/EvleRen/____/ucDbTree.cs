@@ -59,9 +59,9 @@ namespace EvleRen.代码生成
         private ToolStripMenuItem iDeleteTable;
         private ToolStripMenuItem iProjecttemp;
         /// <summary>
-        /// Cleared by MouseDown on a double-click of a node with children and set back to true by the next BeforeExpand or
-        /// BeforeCollapse, which cancels that single toggle so the double-click only opens the
-        /// definition.
+        /// Cleared by MouseDown on a double-click of a node with children and set back to true by
+        /// the next BeforeExpand or BeforeCollapse, which cancels that single toggle so the
+        /// double-click only opens the definition.
         /// </summary>
         bool tmptr = true;
 
