@@ -93,17 +93,12 @@ namespace EvleRen.Tests
         /// <summary>修改连接 with the dialog filled by fill, then 确定.</summary>
         void EditConnection(Action<FrmDBSet> fill)
         {
-            Timer t = new Timer { Interval = 100 };
-            t.Tick += delegate
+            TemplateTests.Modal(f =>
             {
-                FrmDBSet f = Application.OpenForms.OfType<FrmDBSet>().FirstOrDefault();
-                if (f == null) return;
-                t.Stop();
-                fill(f);
+                fill((FrmDBSet)f);
                 ((Button)F(f, "btnOK")).PerformClick();
                 if (f.DialogResult != DialogResult.OK) f.Close();
-            };
-            t.Start();
+            });
             Click(((TreeView)F(DbTree, "tvDataBase")).Nodes[0].ContextMenuStrip, "修改连接");
         }
 
