@@ -3,13 +3,13 @@ using System.Collections;
 using System.Configuration.Install;
 using SetupSupport;
 
-// Does the setup host's part: hands Installer1 the target folder, installs, shows the file types, uninstalls.
+// Does the setup host's part: hands FileTypeInstaller the target folder, installs, shows the file types, uninstalls.
 class Program
 {
     static void Main(string[] args)
     {
         string targetdir = args.Length > 0 ? args[0] : AppDomain.CurrentDomain.BaseDirectory;
-        Installer1 installer = new Installer1();
+        FileTypeInstaller installer = new FileTypeInstaller();
         installer.Context = new InstallContext();
         installer.Context.Parameters["targetdir"] = targetdir;
         installer.Install(new Hashtable());

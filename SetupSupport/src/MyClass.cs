@@ -18,7 +18,7 @@ namespace SetupSupport
     /// RunInstaller(true) lets the setup's custom action find and run this class.
     /// </summary>
     [RunInstaller(true)]
-    public class Installer1 : Installer
+    public class FileTypeInstaller : Installer
     {
         protected override void Dispose(bool disposing)
         {
@@ -39,7 +39,7 @@ namespace SetupSupport
 
         private System.ComponentModel.IContainer components = null;
 
-        public Installer1()
+        public FileTypeInstaller()
         {
             InitializeComponent();
         }
