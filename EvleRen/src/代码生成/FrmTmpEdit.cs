@@ -75,8 +75,8 @@ namespace 代码生成
             this.textArea = this.textEditorControl1.ActiveTextAreaControl.TextArea;
             // The delegate is kept in a field so the same instance can be removed by the handler
             // and added again by SaveFile.
-            TextChanged = new ICSharpCode.TextEditor.Document.DocumentEventHandler(Document_DocumentAboutToBeChanged);
-            this.textArea.Document.DocumentChanged += this.TextChanged;
+            documentChangedHandler = new ICSharpCode.TextEditor.Document.DocumentEventHandler(Document_DocumentChanged);
+            this.textArea.Document.DocumentChanged += this.documentChangedHandler;
             this.textEditorControl1.ActiveTextAreaControl.TextArea.KeyDown += new System.Windows.Forms.KeyEventHandler(this.TextArea_KeyDown);
             // Deactivate is wired here, while Activated is wired in InitializeComponent. Only this
             // constructor watches for outside changes while the form is inactive.
@@ -88,12 +88,12 @@ namespace 代码生成
         /// to the title, invalidates any generated output, and then unsubscribes itself, so later
         /// keystrokes do not add more stars until SaveFile reattaches it.
         /// </summary>
-        private void Document_DocumentAboutToBeChanged(object sender, ICSharpCode.TextEditor.Document.DocumentEventArgs e)
+        private void Document_DocumentChanged(object sender, ICSharpCode.TextEditor.Document.DocumentEventArgs e)
         {
             EditChanged = true;
             this.Text = this.Text + "*";
             IsComplate = false;
-            textArea.Document.DocumentChanged -= this.TextChanged;
+            textArea.Document.DocumentChanged -= this.documentChangedHandler;
         }
 
         private void FrmTmpEdit_Load(object sender, EventArgs e)
@@ -262,7 +262,7 @@ namespace 代码生成
             if (EditChanged)
             {
                 EditChanged = false;
-                this.textArea.Document.DocumentChanged += this.TextChanged;
+                this.textArea.Document.DocumentChanged += this.documentChangedHandler;
             }
         }
 
@@ -920,7 +920,7 @@ namespace 代码生成
         /// handler; it stays null when the parameterless constructor is used.
         /// </summary>
         ICSharpCode.TextEditor.TextArea textArea = null;
-        ICSharpCode.TextEditor.Document.DocumentEventHandler TextChanged = null;
+        ICSharpCode.TextEditor.Document.DocumentEventHandler documentChangedHandler = null;
         /// <summary>
         /// Null until CheckExist creates the output editor.
         /// </summary>

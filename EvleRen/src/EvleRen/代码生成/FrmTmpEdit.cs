@@ -43,7 +43,7 @@ namespace EvleRen.代码生成
         private Completion.CompletionDataProvider cdp = new Completion.CompletionDataProvider();
         private bool IsFileChanged;
         private bool IsComplate; //已经编译了一次模板
-        private DocumentEventHandler TextChanged;
+        private DocumentEventHandler documentChangedHandler;
         private TextEditorControl textEditOut;
         public bool EditChanged;
         #endregion
@@ -64,8 +64,8 @@ namespace EvleRen.代码生成
             this.FirstLoadFile(filename);
             
             textArea = this.textEditorControl1.ActiveTextAreaControl.TextArea;
-            TextChanged = new DocumentEventHandler(Document_DocumentAboutToBeChanged);
-            this.textArea.Document.DocumentChanged += TextChanged;
+            documentChangedHandler = new DocumentEventHandler(Document_DocumentChanged);
+            this.textArea.Document.DocumentChanged += documentChangedHandler;
             this.textEditorControl1.ActiveTextAreaControl.TextArea.KeyDown += new System.Windows.Forms.KeyEventHandler(TextArea_KeyDown);
             this.Deactivate += new EventHandler(FrmTmpEdit_Deactivate);
         }
@@ -74,12 +74,12 @@ namespace EvleRen.代码生成
 
        
 
-        private void Document_DocumentAboutToBeChanged(object sender, ICSharpCode.TextEditor.Document.DocumentEventArgs e)
+        private void Document_DocumentChanged(object sender, ICSharpCode.TextEditor.Document.DocumentEventArgs e)
         {
             this.EditChanged = true;
             this.Text = this.Text + "*";
             IsComplate = false;
-            textArea.Document.DocumentChanged -= TextChanged;
+            textArea.Document.DocumentChanged -= documentChangedHandler;
           
         }
 
@@ -246,7 +246,7 @@ namespace EvleRen.代码生成
             if (this.EditChanged)
             {
                 this.EditChanged = false;
-                textArea.Document.DocumentChanged += TextChanged;
+                textArea.Document.DocumentChanged += documentChangedHandler;
             }
             return true;
         }
