@@ -396,7 +396,7 @@ namespace 代码生成
         /// Key handler for the output editor. It has the same view, generate and save keys but no
         /// delimiter insertion; Ctrl+S saves the template file, not the output.
         /// </summary>
-        private void TextArea_KeyDown2(object sender, KeyEventArgs e)
+        private void OutputTextArea_KeyDown(object sender, KeyEventArgs e)
         {
             Keys k = e.KeyCode;
             switch (k)
@@ -804,7 +804,7 @@ namespace 代码生成
                 this.textEditOut.ForeColor = GlobalVariable.ForeColor;
                 this.textEditOut.BackColor = GlobalVariable.BackColor;
 
-                this.textEditOut.ActiveTextAreaControl.TextArea.KeyDown +=new KeyEventHandler(TextArea_KeyDown2);
+                this.textEditOut.ActiveTextAreaControl.TextArea.KeyDown +=new KeyEventHandler(OutputTextArea_KeyDown);
 
                 this.Controls.Add(this.textEditOut);
             }

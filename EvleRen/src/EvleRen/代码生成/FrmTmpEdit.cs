@@ -373,7 +373,7 @@ namespace EvleRen.代码生成
 
         }
 
-        private void TextArea_KeyDown2(object sender, KeyEventArgs e)
+        private void OutputTextArea_KeyDown(object sender, KeyEventArgs e)
         {
 
 
@@ -775,7 +775,7 @@ namespace EvleRen.代码生成
                 this.textEditOut.Font = GlobalVariable.Font;
                 this.textEditOut.ForeColor = GlobalVariable.ForeColor;
                 this.textEditOut.BackColor = GlobalVariable.BackColor;
-                this.textEditOut.ActiveTextAreaControl.TextArea.KeyDown += new System.Windows.Forms.KeyEventHandler(this.TextArea_KeyDown2);
+                this.textEditOut.ActiveTextAreaControl.TextArea.KeyDown += new System.Windows.Forms.KeyEventHandler(this.OutputTextArea_KeyDown);
                 this.Controls.Add(this.textEditOut);
                 this.textEditOut.BringToFront();
             }
