@@ -670,19 +670,19 @@ namespace EvleRen.代码生成
             if (tr == null) 
             {
                
-                string n = FileHelper.GetShortFileName(filefullname);
-                if (ProjectHelper.Instance.CurrentTempGroup[n]!=null)
+                string filename = FileHelper.GetShortFileName(filefullname);
+                if (ProjectHelper.Instance.CurrentTempGroup[filename]!=null)
                 {
-                    tr = ProjectHelper.Instance.CurrentTempGroup[n];
+                    tr = ProjectHelper.Instance.CurrentTempGroup[filename];
                 }
                 else
                 {
                     //第二扩展名
-                    string start = FileHelper.GetSecondExtName(n);
+                    string exname = FileHelper.GetSecondExtName(filename);
                     //目标文件随机
                     tr = new TempRecord();
 
-                    tr.FileName = (DateTime.Now.ToString("HHmmssfff"))+start;
+                    tr.FileName = (DateTime.Now.ToString("HHmmssfff"))+exname;
                     tr.Alise = "未指定";
                     tr.GenPath = System.IO.Path.GetTempPath() +"\\"+ tr.FileName;
                     tr.FullFileName = filefullname;
@@ -697,10 +697,10 @@ namespace EvleRen.代码生成
                 MessageHelper.MessageInfo("请先选中要操作的数据实体!");
                 return;
             }
-            string s;
+            string outfilename;
             try
             {
-                 s = GenCodes.Instance.RunWorker(FrmMain.CurrentEntity, tr);
+                 outfilename = GenCodes.Instance.RunWorker(FrmMain.CurrentEntity, tr);
             }
             catch (Exception ex)
             {
@@ -709,7 +709,7 @@ namespace EvleRen.代码生成
                 return;
             }
             CheckExist();
-            this.textEditOut.LoadFile(System.IO.Path.GetFullPath(s));
+            this.textEditOut.LoadFile(System.IO.Path.GetFullPath(outfilename));
             //直接切换到编辑器
             ViewtoCodeGen();
             IsComplate = true;
