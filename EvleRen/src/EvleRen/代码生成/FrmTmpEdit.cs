@@ -651,7 +651,6 @@ namespace EvleRen.代码生成
         #region       模板执行与代码生成
 
         TempRecord tr = null;
-        EntityDefinition thised = null; 
 
 
         private void mChange_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
