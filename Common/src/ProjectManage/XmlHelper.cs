@@ -43,10 +43,9 @@ namespace EvleRen.ProjectManage
         /// <returns></returns>
         public static T DeSerializer<T>(string msg)
         {
-            string s = msg;
             //创建序列化的实例
             XmlSerializer xz = new XmlSerializer(typeof(T));
-            StringReader rdr = new StringReader(s);
+            StringReader rdr = new StringReader(msg);
             // As with UnzipDs, DTD processing is refused and no resolver is set.
             XmlReaderSettings settings = new XmlReaderSettings { DtdProcessing = DtdProcessing.Prohibit, XmlResolver = null };
             T webs = (T)xz.Deserialize(XmlReader.Create(rdr, settings));
@@ -89,10 +88,9 @@ namespace EvleRen.ProjectManage
         {
             // A missing file throws here; no default object is returned.
             string msg = File.ReadAllText(path);
-            string s = msg;
             //创建序列化的实例
             XmlSerializer xz = new XmlSerializer(typeof(T));
-            StringReader rdr = new StringReader(s);
+            StringReader rdr = new StringReader(msg);
             XmlReaderSettings settings = new XmlReaderSettings { DtdProcessing = DtdProcessing.Prohibit, XmlResolver = null };
             T webs = (T)xz.Deserialize(XmlReader.Create(rdr, settings));
 
