@@ -52,8 +52,7 @@ namespace EvleRen.Common
                 mUnZipData = unZipStream.ToArray();
             }
             // Uses the default level; the overload below lets the caller pick one.
-            Byte[] mZipData = Zip(mUnZipData, CompressLevel.Default);
-            return mZipData;
+            return Zip(mUnZipData, CompressLevel.Default);
         }
 
         /// <summary>
@@ -71,8 +70,7 @@ namespace EvleRen.Common
                 ds = null;
                 mUnZipData = unZipStream.ToArray();
             }
-            Byte[] mZipData = Zip(mUnZipData, level);
-            return mZipData;
+            return Zip(mUnZipData, level);
         }
 
         /// <summary>
