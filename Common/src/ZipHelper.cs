@@ -178,7 +178,7 @@ namespace EvleRen.Common
                     using (FileStream UnZipFile = File.Create(strDestFile))
                     {
                         int size = 4096;
-                        byte[] data = new byte[4096];
+                        byte[] data = new byte[size];
                         while (true)
                         {
                             size = ZipInStream.Read(data, 0, data.Length);
@@ -410,7 +410,7 @@ namespace EvleRen.Common
                 int subStringIndex = parentDirectory.Length;
 
                 // Level 9 gives the smallest output but is the slowest; ZipFile uses 5.
-                ZipOutStream.SetLevel(9);
+                ZipOutStream.SetLevel((Int32)CompressLevel.Best);
                 ZipEntry ZipObject = null;
                 foreach (string fileName in fileList)
                 {
