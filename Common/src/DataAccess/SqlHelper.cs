@@ -118,7 +118,7 @@ namespace EvleRen.Common.DataAccess
 
 		public static void PrepareCommand(SqlCommand cmd, SqlConnection conn, CommandType cmdType, string cmdText, SqlParameter[] commandParameters) 
 		{ 
-			if (conn.State.ToString() != "Open") 
+			if (conn.State != ConnectionState.Open) 
 				conn.Open(); 
 			cmd.Connection = conn; 
 			cmd.CommandText = cmdText; 
