@@ -153,10 +153,10 @@ namespace EvleRen.Common
 					if(jtables!=null&&jtables.Count>0)
 					{
 						tables+=table.Name+",";
-						foreach(JoinedTable jTables in table.Joins)
+						foreach(JoinedTable jTable in table.Joins)
 						{
-							tables+=jTables.TableName+",";
-							keys+=table.Name+"."+jTables.ParentField+"="+jTables.TableName+"."+jTables.JoinedField+" AND ";
+							tables+=jTable.TableName+",";
+							keys+=table.Name+"."+jTable.ParentField+"="+jTable.TableName+"."+jTable.JoinedField+" AND ";
 						}
 					}
 					else
@@ -204,10 +204,10 @@ namespace EvleRen.Common
 					if(jtables!=null&&jtables.Count>0)
 					{
 						tables+=table.Name+",";
-						foreach(JoinedTable jTables in table.Joins)
+						foreach(JoinedTable jTable in table.Joins)
 						{
-							tables+=jTables.TableName+",";
-							keys+=table.Name+"."+jTables.ParentField+"="+jTables.TableName+"."+jTables.JoinedField+" AND ";
+							tables+=jTable.TableName+",";
+							keys+=table.Name+"."+jTable.ParentField+"="+jTable.TableName+"."+jTable.JoinedField+" AND ";
 						}
 					}
 					else
