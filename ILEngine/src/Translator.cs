@@ -214,7 +214,7 @@ namespace EvleRen.ILEngine
                                     if (!temp.Type.Equals(token.Type))
                                     {
                                         sError.Append("期待类型" + temp.Type.ToString());
-                                        throw new Exception("类型不匹配" + temp.Segment.ToString() + "和" + token.Segment.ToString() + "！行数:" + errline.ToString() + " 列数:" + errcol.ToString());
+                                        throw new Exception("类型不匹配" + temp.Segment + "和" + token.Segment + "！行数:" + errline.ToString() + " 列数:" + errcol.ToString());
                                     }
                                     SysState = 21;
                                 }
