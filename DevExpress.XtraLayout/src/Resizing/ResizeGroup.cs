@@ -246,7 +246,6 @@ namespace DevExpress.XtraLayout.Resizing {
                 group.ChangeSize(dif, layoutType);
 
                 LayoutSize size2 = new LayoutSize(group.Size, layoutType);
-                size2.Width = size2.Width;
                 if(Group.Expanded) {
                     LayoutSize groupSize = new LayoutSize(SubLabelSizeIndentions(size2.Size), layoutType);
                     LayoutSize itemSize = new LayoutSize(Item.Size, layoutType);
