@@ -15,7 +15,7 @@ namespace EvleRen.代码生成
 
 
         public object ed;
-        public TempGroup temTemplegroup;
+        public TempGroup tempGroup;
 
         public event RunWorkerCompletedEventHandler RunWorkerCompleted;
         public event ProgressChangedEventHandler ProgressChanged;
@@ -41,7 +41,7 @@ namespace EvleRen.代码生成
         public void RunWorkerAsync(object ed, TempGroup tg)
         {
             this.ed = ed;
-            temTemplegroup = tg;
+            tempGroup = tg;
             worker.RunWorkerAsync();
         }
 
@@ -52,7 +52,7 @@ namespace EvleRen.代码生成
             string name = "";
             string schema="";
             int n = 1;
-            int c = temTemplegroup.LsTempRecord.Count;
+            int c = tempGroup.LsTempRecord.Count;
 
              if (this.ed is EntityDefinition)
              {
@@ -83,7 +83,7 @@ namespace EvleRen.代码生成
 
             TempGroup newTg = new TempGroup();
 
-            foreach (var tr in temTemplegroup.LsTempRecord)
+            foreach (var tr in tempGroup.LsTempRecord)
             {
                 Runtimer rt = new Runtimer(GlobalVariable.WorkPlate);
                 rt.InputSchema = schema;
