@@ -6,7 +6,7 @@
  * a cached .ed file in the project schema folder or built from the database. Selecting,
  * double-clicking or picking a generate item hands that EntityDefinition to the main form's editor
  * or to GenCodes. Project messages from PluginMsg trigger reloads of tables, templates or
- * connection settings, and the tmptr flag lets a double-click open a table without toggling its
+ * connection settings, and the allowToggle flag lets a double-click open a table without toggling its
  * expansion.
  */
 using System;
@@ -33,7 +33,7 @@ namespace 代码生成
         /// BeforeCollapse is cancelled and sets it back to true, so a double-click does not toggle
         /// the node.
         /// </summary>
-        bool tmptr = true;
+        bool allowToggle = true;
 
         /// <summary>
         /// 构造
@@ -288,10 +288,10 @@ namespace 代码生成
         /// </summary>
         private void tvDataBase_BeforeExpand(object sender, TreeViewCancelEventArgs e)
         {
-            if (!tmptr)
+            if (!allowToggle)
             {
                 e.Cancel = true;
-                tmptr = true;
+                allowToggle = true;
             }
             else
             {
@@ -308,10 +308,10 @@ namespace 代码生成
 
         private void tvDataBase_BeforeCollapse(object sender, TreeViewCancelEventArgs e)
         {
-            if (!tmptr)
+            if (!allowToggle)
             {
                 e.Cancel = true;
-                tmptr = true;
+                allowToggle = true;
             }
         }
 
@@ -419,10 +419,10 @@ namespace 代码生成
 
         private void tvDataBase_MouseDown(object sender, MouseEventArgs e)
         {
-            // A second click of a double-click on a node with children arms tmptr so the expand or
+            // A second click of a double-click on a node with children clears allowToggle so the expand or
             // collapse that the tree does next is cancelled; a node without children is not toggled.
             TreeNode tn = tvDataBase.GetNodeAt(e.X, e.Y);
-            if (e.Clicks > 1 && tn != null && tn.Nodes.Count > 0) tmptr = false;
+            if (e.Clicks > 1 && tn != null && tn.Nodes.Count > 0) allowToggle = false;
         }
 
         /// <summary>

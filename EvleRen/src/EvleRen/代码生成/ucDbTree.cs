@@ -63,7 +63,7 @@ namespace EvleRen.代码生成
         /// the next BeforeExpand or BeforeCollapse, which cancels that single toggle so the
         /// double-click only opens the definition.
         /// </summary>
-        bool tmptr = true;
+        bool allowToggle = true;
 
         public ucDbTree()
         {
@@ -318,10 +318,10 @@ namespace EvleRen.代码生成
         {
             // Cancels the toggle caused by a double-click and re-arms the flag so later expands
             // work normally.
-            if (!tmptr)
+            if (!allowToggle)
             {
                 e.Cancel = true;
-                tmptr = true;
+                allowToggle = true;
                 return;
             }
             //如果选的是表
@@ -333,10 +333,10 @@ namespace EvleRen.代码生成
 
         private void tvDataBase_BeforeCollapse(object sender, TreeViewCancelEventArgs e)
         {
-            if (!tmptr)
+            if (!allowToggle)
             {
                 e.Cancel = true;
-                tmptr = true;
+                allowToggle = true;
             }
         }
 
@@ -430,7 +430,7 @@ namespace EvleRen.代码生成
             // collapse it triggers is cancelled; a node without children is not toggled.
             TreeNode tn = tvDataBase.GetNodeAt(e.X, e.Y);
             if (e.Clicks > 1 && tn != null && tn.Nodes.Count > 0)
-                tmptr = false;
+                allowToggle = false;
         }
 
         /// <summary>
