@@ -158,13 +158,13 @@ namespace 代码生成
         /// </summary>
         private void RefreshData()
         {
-            TreeNode root;
+            TreeNode tnTable;
             try
             {
-                root = tvDataBase.Nodes[0].Nodes[0];
+                tnTable = tvDataBase.Nodes[0].Nodes[0];
                 if (FrmMain.CurrentProject.ProjectName == string.Empty || FrmMain.CurrentProject.DBInfo.Dbconn == string.Empty)
                 {
-                    root.Nodes.Clear();
+                    tnTable.Nodes.Clear();
                     return;
                 }
 
@@ -203,8 +203,8 @@ namespace 代码生成
                 }
 
                 ArrayList lstTable = ProjectHelper.Instance.GetTables();
-                root = tvDataBase.Nodes[0].Nodes[0];
-                root.Nodes.Clear();
+                tnTable = tvDataBase.Nodes[0].Nodes[0];
+                tnTable.Nodes.Clear();
                 foreach (string tb in lstTable)
                 {
                     // Every table starts unloaded: the "-1" child gives it an expand arrow, and
@@ -212,7 +212,7 @@ namespace 代码生成
                     // placeholder before calling FillColumn.
                     TreeNode node = new TreeNode(tb);
                     node.Nodes.Add("-1");
-                    root.Nodes.Add(node);
+                    tnTable.Nodes.Add(node);
                     node.SelectedImageIndex = node.ImageIndex = 3;
                     node.ContextMenuStrip = cmTable;
                 }

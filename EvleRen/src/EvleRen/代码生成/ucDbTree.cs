@@ -191,11 +191,11 @@ namespace EvleRen.代码生成
         {
             try
             {
-                TreeNode tnMsg = tvDataBase.Nodes[0].Nodes[0];
+                TreeNode tnTable = tvDataBase.Nodes[0].Nodes[0];
 
                 if (ProjectHelper.CurrentProject.ProjectName == string.Empty || ProjectHelper.CurrentProject.DBInfo.Dbconn == string.Empty)
                 {
-                    tnMsg.Nodes.Clear();
+                    tnTable.Nodes.Clear();
 
                     return;
                 }
@@ -232,8 +232,8 @@ namespace EvleRen.代码生成
                 }
 
                 ArrayList arrTables = ProjectHelper.Instance.GetTables();
-                tnMsg = tvDataBase.Nodes[0].Nodes[0];
-                tnMsg.Nodes.Clear();
+                tnTable = tvDataBase.Nodes[0].Nodes[0];
+                tnTable.Nodes.Clear();
                 foreach (string tn in arrTables)
                 {
                     TreeNode nd = new TreeNode(tn);
@@ -241,7 +241,7 @@ namespace EvleRen.代码生成
                     // as not yet loaded; BeforeExpand and DefinitionOpen test for exactly one
                     // child with this text.
                     nd.Nodes.Add("-1");
-                    tnMsg.Nodes.Add(nd);
+                    tnTable.Nodes.Add(nd);
                     // Index 3 in imageList2 is the table icon.
                     nd.SelectedImageIndex = nd.ImageIndex = 3;
                     nd.ContextMenuStrip = cmTable;
