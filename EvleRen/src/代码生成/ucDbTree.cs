@@ -68,12 +68,12 @@ namespace 代码生成
             iTableGenSql.DropDown.Items.Clear();
             foreach (TempRecord tempRecord in tmfordb.LsTempRecord)
             {
-                // Each item keeps its TempRecord in Tag and shares td_Click, which reads the
+                // Each item keeps its TempRecord in Tag and shares tempItem_Click, which reads the
                 // template back from Tag when clicked.
                 TempRecord record = tempRecord;
                 ToolStripItem item = iTableGenSql.DropDown.Items.Add(record.Alise);
                 item.Tag = record;
-                item.Click += new EventHandler(td_Click);
+                item.Click += new EventHandler(tempItem_Click);
                 iTableGenSql.DropDown.Items.Add(item);
             }
             tmfordb = ProjectHelper.Instance.CurrentTempGroup;
@@ -85,7 +85,7 @@ namespace 代码生成
                 // "实体<Entity.cs>".
                 ToolStripItem item = iTableGenSql.DropDown.Items.Add(record.Alise + "<" + record.FileName + ">");
                 item.Tag = record;
-                item.Click += new EventHandler(td_Click);
+                item.Click += new EventHandler(tempItem_Click);
                 iProjecttemp.DropDown.Items.Add(item);
             }
         }
@@ -94,7 +94,7 @@ namespace 代码生成
         /// Generates code from one template: the clicked record is wrapped in a new single-record
         /// TempGroup and run against the selected table's EntityDefinition.
         /// </summary>
-        private void td_Click(object sender, EventArgs e)
+        private void tempItem_Click(object sender, EventArgs e)
         {
             // Tag is still null when the table's columns were never loaded, so FillColumn is
             // called first to create the EntityDefinition.

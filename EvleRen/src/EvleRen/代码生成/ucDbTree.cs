@@ -89,7 +89,7 @@ namespace EvleRen.代码生成
 
         /// <summary>
         /// Both template menus are cleared and rebuilt; each item's Tag holds its TempRecord, which
-        /// td_Click reads back when the item is clicked.
+        /// tempItem_Click reads back when the item is clicked.
         /// </summary>
         private void RefreshTemplate()
         {
@@ -99,7 +99,7 @@ namespace EvleRen.代码生成
             {
                 ToolStripItem tTemp = new ToolStripMenuItem(tr.Alise);
                 tTemp.Tag = tr;
-                tTemp.Click += new EventHandler(td_Click);
+                tTemp.Click += new EventHandler(tempItem_Click);
                 iTableGenSql.DropDown.Items.Add(tTemp);
             }
 
@@ -113,12 +113,12 @@ namespace EvleRen.代码生成
                 // with Alise "A" and FileName "b.cs" is labelled "A<b.cs>".
                 ToolStripItem tTemp = new ToolStripMenuItem(tr.Alise + "<" + tr.FileName + ">");
                 tTemp.Tag = tr;
-                tTemp.Click += new EventHandler(td_Click);
+                tTemp.Click += new EventHandler(tempItem_Click);
                 iProjecttemp.DropDown.Items.Add(tTemp);
             }
         }
 
-        private void td_Click(object sender, EventArgs e)
+        private void tempItem_Click(object sender, EventArgs e)
         {
             // A table that was never expanded or selected has no entity in Tag yet, so columns are
             // loaded first to make the cast below yield an EntityDefinition.
