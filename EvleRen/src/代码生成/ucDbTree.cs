@@ -64,23 +64,21 @@ namespace 代码生成
         /// </summary>
         private void RefreshTemplate()
         {
-            TempGroup tmfordb = ProjectHelper.Instance.GetTGroupFromDataBase(ProjectHelper.Instance.SystemTempDataBase);
+            TempGroup tg = ProjectHelper.Instance.GetTGroupFromDataBase(ProjectHelper.Instance.SystemTempDataBase);
             iTableGenSql.DropDown.Items.Clear();
-            foreach (TempRecord tempRecord in tmfordb.LsTempRecord)
+            foreach (TempRecord record in tg.LsTempRecord)
             {
                 // Each item keeps its TempRecord in Tag and shares tempItem_Click, which reads the
                 // template back from Tag when clicked.
-                TempRecord record = tempRecord;
                 ToolStripItem item = iTableGenSql.DropDown.Items.Add(record.Alise);
                 item.Tag = record;
                 item.Click += new EventHandler(tempItem_Click);
                 iTableGenSql.DropDown.Items.Add(item);
             }
-            tmfordb = ProjectHelper.Instance.CurrentTempGroup;
+            tg = ProjectHelper.Instance.CurrentTempGroup;
             iProjecttemp.DropDown.Items.Clear();
-            foreach (TempRecord tempRecord in tmfordb.LsTempRecord)
+            foreach (TempRecord record in tg.LsTempRecord)
             {
-                TempRecord record = tempRecord;
                 // Project template items show the alias followed by the file name, for example
                 // "实体<Entity.cs>".
                 ToolStripItem item = iTableGenSql.DropDown.Items.Add(record.Alise + "<" + record.FileName + ">");
@@ -137,9 +135,9 @@ namespace 代码生成
             {
                 if (e.Node.Tag == null)
                 {
-                    Cursor b = Cursor.Current;
+                    Cursor ltempCursor = Cursor.Current;
                     Cursor.Current = Cursors.WaitCursor;
-                    Cursor.Current = b;
+                    Cursor.Current = ltempCursor;
                 }
             }
         }
@@ -362,7 +360,7 @@ namespace 代码生成
             string ctext;
 
             // Columns come from the first TableDefinition only.
-            foreach (Fieldex fieldex in (System.Collections.ArrayList)ed.TableDefinition[0].Fields)
+            foreach (Fieldex fieldex in ed.TableDefinition[0].Fields)
             {
                 treenode = new TreeNode();
                 treenode.Tag = fieldex;
