@@ -184,7 +184,6 @@ namespace EvleRen.代码生成
                     //返回模板对象
                     tg =
                     ProjectHelper.Instance.CurrentTempGroup =
-                    ProjectHelper.Instance.CurrentTempGroup =
                     ProjectHelper.Instance.LoadFile<TempGroup>(mstListFile);
 
                     // Keyed by FileName for lookup against the folder listing. If _MST.xml lists
@@ -225,7 +224,7 @@ namespace EvleRen.代码生成
                         else
                         {
                             //未加入模板库
-                            if (((DevExpress.XtraBars.BarBaseButtonItem)this.bAll).Down)
+                            if (this.bAll.Down)
                             {
                                 TreeNode tn = new TreeNode();
                                 // The placeholder record is not added to tg, and only its FileName
