@@ -167,7 +167,7 @@ namespace EvleRen.代码生成
                 string TempDirectory = ProjectHelper.Instance.CurrProjectArchitec.MstPath;
                 mstListFile = Path.Combine(TempDirectory, "_MST.xml");
 
-                string[] ls = Directory.GetFiles(TempDirectory, "*.mst");
+                string[] lsMstFiles = Directory.GetFiles(TempDirectory, "*.mst");
 
                 // Without _MST.xml the method returns here, so the root keeps no children and the
                 // system-template section is skipped.
@@ -200,21 +200,21 @@ namespace EvleRen.代码生成
                     }
 
                     //设置树节点 文件列表
-                    foreach (string ff in ls)
+                    foreach (string ff in lsMstFiles)
                     {
                         // A file matches only when a record's FileName equals exactly what
                         // GetShortFileName returns for its path.
-                        var strTmp = FileHelper.GetShortFileName(ff);
+                        var fName = FileHelper.GetShortFileName(ff);
                         // Example: the folder holds a.mst and b.mst and _MST.xml lists only a.mst;
                         // a.mst gets image 3 and its record as Tag, while b.mst appears with image
                         // 4 only when bAll is down.
-                        if (dic.ContainsKey(strTmp))
+                        if (dic.ContainsKey(fName))
                         {
                             //已加入模板库
                             TreeNode tn = new TreeNode();
                             // The Tag is the very record object inside tg, so later List.Remove
                             // calls on tg.LsTempRecord find it.
-                            TempRecord tr1 = dic[strTmp];
+                            TempRecord tr1 = dic[fName];
                             tn.Text = tr1.FileName;
                             tn.ContextMenuStrip = cmTemple;
                             tn.ImageIndex = tn.SelectedImageIndex = 3;
@@ -230,7 +230,7 @@ namespace EvleRen.代码生成
                                 // The placeholder record is not added to tg, and only its FileName
                                 // is set; it joins the group only through iInclude_Click.
                                 TempRecord tr1 = new TempRecord();
-                                tr1.FileName = strTmp;
+                                tr1.FileName = fName;
                                 tn.Text = tr1.FileName;
                                 tn.ContextMenuStrip = cmTemple;
                                 tn.ImageIndex = tn.SelectedImageIndex = 4;
