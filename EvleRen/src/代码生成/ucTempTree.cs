@@ -127,9 +127,8 @@ namespace 代码生成
 
                     // Indexes records by FileName; a duplicate FileName makes Dictionary.Add
                     // throw, and the catch below shows the error with the root already cleared.
-                    foreach (var t in tg.LsTempRecord)
+                    foreach (TempRecord tr in tg.LsTempRecord)
                     {
-                        TempRecord tr = t;
                         dic.Add(tr.FileName, tr);
                     }
                     // Only files present on disk become nodes, so a listed record without its file
@@ -184,14 +183,13 @@ namespace 代码生成
                     {
                         string systemMstFile = Application.StartupPath + "\\S_系统模板\\MST\\_MST.xml";
                         TempGroup tgSystem = ProjectHelper.Instance.LoadFile<TempGroup>(systemMstFile);
-                        foreach (var t in tgSystem.LsTempRecord)
+                        foreach (TempRecord tr in tgSystem.LsTempRecord)
                         {
-                            TempRecord tr = t;
                             TreeNode td = new TreeNode();
                             td.Text = tr.Alise + "<" + tr.FileName + ">";
                             td.ContextMenuStrip = cmTemple;
                             td.SelectedImageIndex = td.ImageIndex = 3;
-                            td.Tag = t;
+                            td.Tag = tr;
                             tvTemp.Nodes[1].Nodes.Add(td);
                         }
                     }
