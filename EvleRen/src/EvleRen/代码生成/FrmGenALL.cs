@@ -294,8 +294,7 @@ namespace EvleRen.代码生成
                 tempgroup.LsTempRecord.Add(temp);
             }
 
-            int num = listright.Items.Count * lvTemplate.CheckedIndices.Count;
-            progressBar1.Properties.Maximum = num;
+            progressBar1.Properties.Maximum = listright.Items.Count * lvTemplate.CheckedIndices.Count;
             progressBar1.Position = 0;
             index = 0;
             processstate = 0;
@@ -439,11 +438,10 @@ namespace EvleRen.代码生成
 
         private void FillColumn(string tablename)
         {
-            bool isCreate = false;
             this.Cursor = Cursors.WaitCursor;
 
             string path = ProjectHelper.CurrentProject.ProjectSchemaPath + tablename + ".ed";
-            if (!isCreate && File.Exists(path))
+            if (File.Exists(path))
             {
                 //读
                 try
