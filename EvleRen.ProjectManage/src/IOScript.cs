@@ -66,17 +66,17 @@ namespace EvleRen.ProjectManage
 						break;
 					case "REPLACE":
 						to= GetInToken();
-						string switch_ = GetInToken();
-						string to_ = GetInToken();
+						string oldstr = GetInToken();
+						string newstr = GetInToken();
 						to = to.Replace("$WEBPATH",proj.ProjectWebPath);
-						to_ = to_.Replace("@DatabaseType", proj.DBInfo.DbType.ToString());
-						to_ = to_.Replace("@ConnectionString", proj.DBInfo.Dbconn.ToString());
+						newstr = newstr.Replace("@DatabaseType", proj.DBInfo.DbType.ToString());
+						newstr = newstr.Replace("@ConnectionString", proj.DBInfo.Dbconn.ToString());
 						string content = string.Empty;
 						using(StreamReader sr = new StreamReader(to))
 						{
 							content = sr.ReadToEnd();
 							sr.Close();
-							content = content.Replace(switch_,to_);
+							content = content.Replace(oldstr,newstr);
 						}
 							using(StreamWriter sw = new StreamWriter(to,false))
 							{
@@ -190,18 +190,18 @@ namespace EvleRen.ProjectManage
 						break;
 						//下面的状态是通过get_char()来读取一个字符时的状态状态 
 					case 11:
-						return (string)sbtemp.ToString();
+						return sbtemp.ToString();
 				}
 			} //while
 			//一个文件读取完毕的状态
 			switch(states)
 			{
 				case 1:
-					return (string)sbtemp.ToString();
+					return sbtemp.ToString();
 				case 11:
-					return (string)sbtemp.ToString();
+					return sbtemp.ToString();
 			}
-			return (string)sbtemp.ToString();
+			return sbtemp.ToString();
 		}
 	}
 }
