@@ -43,29 +43,29 @@ namespace EvleRen.ProjectManage
         /// <summary>
         /// 保存映射
         /// </summary>
-        public static void SaveEntityFile(EntityDefinition proj,string path)
+        public static void SaveEntityFile(EntityDefinition entity,string path)
         {
             XmlSerializer serializer = new XmlSerializer(typeof(EntityDefinition));
-            string strProject = string.Empty;
+            string strEntity = string.Empty;
             MemoryStream s = new MemoryStream(10000);
-            serializer.Serialize(s, proj);
+            serializer.Serialize(s, entity);
             s.Position = 0;
             using (StreamReader sr = new StreamReader(s,System.Text.Encoding.UTF8))
             {
-                strProject = sr.ReadToEnd();
+                strEntity = sr.ReadToEnd();
             }
-            File.WriteAllText(path, strProject);
+            File.WriteAllText(path, strEntity);
         }
         /// <summary>
         /// Reads the XML line by line and joins the lines with no separator, so the result holds no
         /// line breaks while any leading spaces of each line stay.
         /// </summary>
-        private string XmlSerialize(Project log)
+        private string XmlSerialize(Project proj)
         {
             XmlSerializer serializer = new XmlSerializer(typeof(Project));
             string strProject = string.Empty;
             MemoryStream s = new MemoryStream(100);
-            serializer.Serialize(s, log);
+            serializer.Serialize(s, proj);
             s.Position = 0;
             using (StreamReader sr = new StreamReader(s,System.Text.Encoding.UTF8))
             {
@@ -103,11 +103,11 @@ namespace EvleRen.ProjectManage
             Project proj = (Project)serializer.Deserialize(strReader);
             return proj;
         }
-        public static EntityDefinition ReadEntity(string projectfilename)
+        public static EntityDefinition ReadEntity(string filename)
         {
-            string strProject = File.ReadAllText(projectfilename);
+            string strEntity = File.ReadAllText(filename);
             XmlSerializer serializer = new XmlSerializer(typeof(EntityDefinition));
-            StringReader strReader = new StringReader(strProject);
+            StringReader strReader = new StringReader(strEntity);
             EntityDefinition entity= (EntityDefinition)serializer.Deserialize(strReader);
             return entity;
         }
