@@ -11,7 +11,6 @@ using EvleRen.Data.Schema;
 using System.Collections.Generic;
 namespace EvleRen.ProjectManage
 {
-    using Common = EvleRen.Data.Schema;
     public class ProjectHelper
     {
         #region ===============属性=======================
@@ -107,7 +106,7 @@ namespace EvleRen.ProjectManage
         /// </summary>
         /// <param name="colflex"></param>
         /// <param name="pro"></param>
-        public void SaveGenFile(Common.ColumnFieldex colflex, Project pro)
+        public void SaveGenFile(ColumnFieldex colflex, Project pro)
         {
             string path = pro.ProjectSchemaPath + colflex.Name + ".set";
             IFormatter formatter = new BinaryFormatter();
@@ -121,10 +120,10 @@ namespace EvleRen.ProjectManage
         /// </summary>
         /// <param name="ed"></param>
         /// <param name="pro"></param>
-        public void SaveEntityFile(Common.EntityDefinition ed, Project pro)
+        public void SaveEntityFile(EntityDefinition ed, Project pro)
         {
             string path = pro.ProjectSchemaPath + ed.TableDefinition[0].Name + ".ed";
-            XmlHelp.SaveFile<Common.EntityDefinition>(ed, path);
+            XmlHelp.SaveFile<EntityDefinition>(ed, path);
         }
 
         /// <summary>
@@ -133,7 +132,7 @@ namespace EvleRen.ProjectManage
         /// <param name="ed">实体定义</param>
         /// <param name="pro">项目</param>
         /// <returns></returns>
-        public bool IsExistsEntityFile(Common.EntityDefinition ed, Project pro)
+        public bool IsExistsEntityFile(EntityDefinition ed, Project pro)
         {
             string path = pro.ProjectSchemaPath + ed.TableDefinition[0].Name + ".ed";
             return File.Exists(path);
@@ -143,7 +142,7 @@ namespace EvleRen.ProjectManage
         /// </summary>
         /// <param name="ed">实体定义</param>
         /// <param name="pro">项目</param>
-        public void FirstSettingEntity(Common.EntityDefinition ed, Project pro)
+        public void FirstSettingEntity(EntityDefinition ed, Project pro)
         {
             string path = pro.ProjectSchemaPath + ed.TableDefinition[0].Name + ".ed";
             if (File.Exists(path))
@@ -179,13 +178,13 @@ namespace EvleRen.ProjectManage
         /// </summary>
         /// <param name="path">GenFile文件</param>
         /// <returns>GenFile文件保存的CoFex对象</returns>
-        public Common.ColumnFieldex LoadGenFile(string path)
+        public ColumnFieldex LoadGenFile(string path)
         {
             IFormatter formatter = new BinaryFormatter();
             formatter.Binder = new ColumnFieldexBinder();
             using (Stream stream = new FileStream(path, FileMode.Open))
             {
-                Common.ColumnFieldex obj = (Common.ColumnFieldex)formatter.Deserialize(stream) ;
+                ColumnFieldex obj = (ColumnFieldex)formatter.Deserialize(stream) ;
                 return obj;
             }
 
@@ -197,8 +196,8 @@ namespace EvleRen.ProjectManage
         {
             public override Type BindToType(string assemblyName, string typeName)
             {
-                if (typeName == typeof(Common.ColumnFieldex).FullName)
-                    return typeof(Common.ColumnFieldex);
+                if (typeName == typeof(ColumnFieldex).FullName)
+                    return typeof(ColumnFieldex);
                 throw new SerializationException(typeName);
             }
         }
