@@ -170,8 +170,7 @@ namespace EvleRen.ProjectManage
         public T LoadFile<T>(string path)
         {
 
-             T t=XmlHelp.LoadFile<T>(path);
-             return t;
+             return XmlHelp.LoadFile<T>(path);
         }
         /// <summary>
         /// 加载GenFile文件
@@ -184,8 +183,7 @@ namespace EvleRen.ProjectManage
             formatter.Binder = new ColumnFieldexBinder();
             using (Stream stream = new FileStream(path, FileMode.Open))
             {
-                ColumnFieldex obj = (ColumnFieldex)formatter.Deserialize(stream) ;
-                return obj;
+                return (ColumnFieldex)formatter.Deserialize(stream) ;
             }
 
         }
