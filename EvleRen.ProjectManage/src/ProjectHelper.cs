@@ -221,49 +221,47 @@ namespace EvleRen.ProjectManage
         /// <returns>最近打开的项目记录</returns>
         private List<HistoryRecord> LastProjectLoad()
         {
-            string path = CONFIG_CURRENTPROJECT;
             if (!File.Exists(CONFIG_CURRENTPROJECT))
             {
                 return new List<HistoryRecord>();
             }
 
-            List<HistoryRecord> msg2 = XmlHelp.ReadRecordfromFile(CONFIG_CURRENTPROJECT);
-            List<HistoryRecord> msg = new List<HistoryRecord>();
-            foreach (HistoryRecord hr in msg2)
+            List<HistoryRecord> stored = XmlHelp.ReadRecordfromFile(CONFIG_CURRENTPROJECT);
+            List<HistoryRecord> existing = new List<HistoryRecord>();
+            foreach (HistoryRecord hr in stored)
             {
                 if (File.Exists(hr.ProjectPath))
-                    msg.Add(hr);
+                    existing.Add(hr);
             }
-            if (msg.Count != msg2.Count)
+            if (existing.Count != stored.Count)
             {
-                XmlHelp.WriteRecordfile(path, msg);
+                XmlHelp.WriteRecordfile(CONFIG_CURRENTPROJECT, existing);
             }
-            return msg;
+            return existing;
         }
 
         /// <summary>
         /// 打开或保存一个项目之后，将其记录插到最前面，再将最近10个项目的记录写回文件
         /// </summary>
-        /// <param name="pro">完成初始化的项目</param>
-        private void RecordProject(HistoryRecord pro)
+        /// <param name="record">完成初始化的项目</param>
+        private void RecordProject(HistoryRecord record)
         {
-            string path = CONFIG_CURRENTPROJECT;
-            List<HistoryRecord> lsrsd = LastProjectLoad();
+            List<HistoryRecord> records = LastProjectLoad();
             //如果已经有重复的则删除
-            for (int i = (lsrsd.Count - 1); i >= 0; i--)
+            for (int i = (records.Count - 1); i >= 0; i--)
             {
-                if (lsrsd[i].ProjectPath == pro.ProjectPath)
-                    lsrsd.RemoveAt(i);
+                if (records[i].ProjectPath == record.ProjectPath)
+                    records.RemoveAt(i);
             }
             //将数据插入在第一个
-            lsrsd.Insert(0, pro);
+            records.Insert(0, record);
 
-            for (int i = lsrsd.Count - 1; i >= 10; i--)
+            for (int i = records.Count - 1; i >= 10; i--)
             {
-                lsrsd.RemoveAt(i);
+                records.RemoveAt(i);
             }
 
-            XmlHelp.WriteRecordfile(path, lsrsd);
+            XmlHelp.WriteRecordfile(CONFIG_CURRENTPROJECT, records);
         }
 
         public void RecordProject(Project pro)
