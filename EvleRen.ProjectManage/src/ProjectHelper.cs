@@ -318,12 +318,12 @@ namespace EvleRen.ProjectManage
         private TempGroup GetTGroupFromDataBase(string DataBasename)
         {
             string path = Application.StartupPath + "\\" + DataBasename;
-            string ansfile = Application.StartupPath + "\\" + DataBasename + "\\MST\\_MST.XML";
-            if (!Directory.Exists(path) || !System.IO.File.Exists(ansfile)) return new TempGroup();
+            string mstFile = Application.StartupPath + "\\" + DataBasename + "\\MST\\_MST.XML";
+            if (!Directory.Exists(path) || !System.IO.File.Exists(mstFile)) return new TempGroup();
             TempGroup mg = null;
             try
             {
-                mg = Instance.LoadFile<TempGroup>(ansfile);
+                mg = Instance.LoadFile<TempGroup>(mstFile);
                 return mg ?? new TempGroup();
             }
             catch (Exception exp)
