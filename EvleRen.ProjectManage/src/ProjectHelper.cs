@@ -443,17 +443,17 @@ namespace EvleRen.ProjectManage
         #endregion
 
        
-        private List<ShortcutWord> listshortcuteword=null;
+        private List<ShortcutWord> listShortcutWord=null;
         public List<ShortcutWord> GetALLShortcutWord()
         {
-            if (listshortcuteword == null)
+            if (listShortcutWord == null)
             {
                 string path = Application.StartupPath + "\\shortcutword.xml";
-                listshortcuteword = LoadFile<List<ShortcutWord>>(path);
+                listShortcutWord = LoadFile<List<ShortcutWord>>(path);
             }
-            return listshortcuteword;
+            return listShortcutWord;
         }
-        public void SaveShowtcuteWord(List<ShortcutWord> lsw)
+        public void SaveShortcutWord(List<ShortcutWord> lsw)
         {
             string path = Application.StartupPath + "\\shortcutword.xml";
            SaveFile<List<ShortcutWord>>(lsw, path);
