@@ -278,7 +278,7 @@ namespace EvleRen.ProjectManage
         public void RunDBScript(Project projectModel, TempDataBase temm)
         {
             Directory.CreateDirectory(projectModel.ProjectWebPath);
-            Directory.CreateDirectory(projectModel.ProjectPath + "Schema\\");
+            Directory.CreateDirectory(projectModel.ProjectSchemaPath);
             if (System.IO.File.Exists(temm.TemplatePath + "\\Script.txt"))
             {
                 IOScript run = new IOScript();
