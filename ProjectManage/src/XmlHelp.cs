@@ -48,7 +48,7 @@ namespace ProjectManage
         /// Same pattern as SaveProjectFile, but the caller picks the target path; the larger
         /// initial buffer is only a capacity hint and the stream still grows as needed.
         /// </summary>
-        public static void SaveEntityFile(Common.EntityDefinition proj, string path)
+        public static void SaveEntityFile(Common.EntityDefinition entity, string path)
         {
 
             XmlSerializer serializer = new XmlSerializer(typeof(Common.EntityDefinition));
@@ -56,7 +56,7 @@ namespace ProjectManage
             string xml = string.Empty;
             using (MemoryStream stream = new MemoryStream(10000))
             {
-                serializer.Serialize(stream, proj);
+                serializer.Serialize(stream, entity);
                 stream.Position = 0;
                 using (StreamReader reader = new StreamReader(stream, Encoding.UTF8))
                 {
@@ -67,14 +67,14 @@ namespace ProjectManage
             File.WriteAllText(path, xml);
         }
         //序列化
-        private string XmlSerialize(Project log)
+        private string XmlSerialize(Project proj)
         {
             XmlSerializer serializer = new XmlSerializer(typeof(Project));
 
             string xml = string.Empty;
             using (MemoryStream stream = new MemoryStream(100))
             {
-                serializer.Serialize(stream, log);
+                serializer.Serialize(stream, proj);
                 stream.Position = 0;
 
                  using (StreamReader reader = new StreamReader(stream, Encoding.UTF8))
@@ -114,9 +114,9 @@ namespace ProjectManage
         /// The entity file must hold a serialized Common.EntityDefinition root, or deserialization
         /// throws.
         /// </summary>
-        public static Common.EntityDefinition ReadEntity(string projectfilename)
+        public static Common.EntityDefinition ReadEntity(string filename)
         {
-            string xmlcontent = File.ReadAllText(projectfilename);
+            string xmlcontent = File.ReadAllText(filename);
             XmlSerializer serializer = new XmlSerializer(typeof(Common.EntityDefinition));
             StringReader stream = new StringReader(xmlcontent);
 
