@@ -103,7 +103,7 @@ namespace EvleRen.ProjectManage
 		/// </summary>
 		/// <param name="c"></param>
 		/// <returns></returns>
-		private bool IsCharaest(char c)
+		private bool IsChinese(char c)
 		{
 			return c>'一' && c < '\x9fa5';
 		}
@@ -157,7 +157,7 @@ namespace EvleRen.ProjectManage
 							|| Currchar == '$'
 							||Currchar =='\''
 							|| Currchar =='@'
-							||IsCharaest(Currchar))
+							||IsChinese(Currchar))
 						{ //保存当前字符到 sbtemp
 							sbtemp.Append(Currchar);
 							states = 1;
@@ -169,7 +169,7 @@ namespace EvleRen.ProjectManage
 						Currchar = this.getChar();
 						if(Char.IsDigit(Currchar) || 
 							Char.IsLetter(Currchar)
-							||IsCharaest(Currchar)
+							||IsChinese(Currchar)
 							||Currchar =='\\'
 							|| Currchar == '/'
 							|| Currchar == '.'

@@ -561,7 +561,7 @@ namespace EvleRen.ILEngine
                             || (currchar == '_')
                             || (currchar == '\'') //单引号
                             || (currchar == '@') //地址符
-                            || (IsCharaest(currchar))
+                            || (IsChinese(currchar))
                             )
                         {
                             sbtemp.Append(currchar);
@@ -641,7 +641,7 @@ namespace EvleRen.ILEngine
                         currchar = getChar();
                         // An identifier continues only over letters, digits and ideographs. The
                         // first other character is pushed back so it starts the next token.
-                        if (char.IsDigit(currchar) || char.IsLetter(currchar) || IsCharaest(currchar))
+                        if (char.IsDigit(currchar) || char.IsLetter(currchar) || IsChinese(currchar))
                         {
                             sbtemp.Append(currchar);
                             state = 1;
@@ -882,7 +882,7 @@ namespace EvleRen.ILEngine
         /// <summary>
         /// Characters strictly between U+4E00 and U+9FA5 count as identifier letters.
         /// </summary>
-        private bool IsCharaest(char c)
+        private bool IsChinese(char c)
         {
             return c > 0x4E00 && c < 0x9FA5;
         }

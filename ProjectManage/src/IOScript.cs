@@ -12,7 +12,7 @@ namespace ProjectManage
        {
            return thiecmd[iCurr = iCurr + 1];
        }
-       private bool IsCharaest(char c)
+       private bool IsChinese(char c)
        {
            return c > 0x4e00 && c < 0x9fa5;
        }
@@ -88,7 +88,7 @@ namespace ProjectManage
                switch (state)
                {
                    case 0:
-                       if (Char.IsLetter(c) || c == '\\' || c == '/' || c == '.' || c == '$'||c=='\'' ||c=='@'|| IsCharaest(c))
+                       if (Char.IsLetter(c) || c == '\\' || c == '/' || c == '.' || c == '$'||c=='\'' ||c=='@'|| IsChinese(c))
                        {
                            sbtemp.Append(c);
                            state = 1;
@@ -98,7 +98,7 @@ namespace ProjectManage
                    case 1:
 
                        c = getChar();
-                       if (Char.IsDigit(c) || Char.IsLetter(c) || IsCharaest(c)|| c == '\\' || c == '/' || c == '.' || c == '$' || c == '\'' ||c=='@' || c == ':')
+                       if (Char.IsDigit(c) || Char.IsLetter(c) || IsChinese(c)|| c == '\\' || c == '/' || c == '.' || c == '$' || c == '\'' ||c=='@' || c == ':')
                        {
                            sbtemp.Append(c);
                            state = 1;
