@@ -70,7 +70,7 @@ namespace 代码生成
             {
                 // Each item keeps its TempRecord in Tag and shares tempItem_Click, which reads the
                 // template back from Tag when clicked.
-                ToolStripItem item = iTableGenSql.DropDown.Items.Add(record.Alise);
+                ToolStripItem item = new ToolStripMenuItem(record.Alise);
                 item.Tag = record;
                 item.Click += new EventHandler(tempItem_Click);
                 iTableGenSql.DropDown.Items.Add(item);
@@ -81,7 +81,7 @@ namespace 代码生成
             {
                 // Project template items show the alias followed by the file name, for example
                 // "实体<Entity.cs>".
-                ToolStripItem item = iTableGenSql.DropDown.Items.Add(record.Alise + "<" + record.FileName + ">");
+                ToolStripItem item = new ToolStripMenuItem(record.Alise + "<" + record.FileName + ">");
                 item.Tag = record;
                 item.Click += new EventHandler(tempItem_Click);
                 iProjecttemp.DropDown.Items.Add(item);
